@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MobileCardType
+{
+    public string CardCode;
+    public string CardSerial;
+}
