@@ -335,7 +335,7 @@ public class PanelLogin : MonoBehaviour
             this.inputPassword.value = PlayerPrefs.HasKey ("Password") && lastLoginType == LoginType.NORMAL ? PlayerPrefs.GetString (
                 "Password") : "Mật khẩu";
         }
-        var arr = Enum.GetValues (typeof(SRVADD));
+        var arr = Enum.GetValues (typeof(NetworkManager.SERVER_ADDRESS));
         popup.Clear ();
     }
     public void onInvisible () {

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the popups: showing one lifts its panels above the open popups through PopupManager,
+/// and hiding it takes it off PopupManager's list. panelsList must hold at least one panel.
+/// </summary>
+public class PopupBase : MonoBehaviour
+{
+    public UIPanel[] panelsList;
+
+    public virtual void Show()
+    {
+        gameObject.SetActive(true);
+        PopupManager.instance.ShowPopup(this);
+    }
+
+    public virtual void Hide()
+    {
+        PopupManager.instance.HidePopup(this);
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// The events popup, made from the "PopupEvent" prefab on first use.
+/// </summary>
+public class PopupEvent : PopupBase
+{
+    public static PopupEvent instance;
+
+    public static void Open()
+    {
+        if (instance == null)
+        {
+            instance = GameController.CreatePopup("PopupEvent").GetComponent<PopupEvent>();
+        }
+        instance.Show();
+    }
+}

@@ -1,0 +1,25 @@
+/// <summary>
+/// The gift popup, made from the "PopupGift" prefab on first use; Show(true) opens it and
+/// Show(false) closes it.
+/// </summary>
+public class PopupGift : PopupBase
+{
+    public static PopupGift instance;
+
+    public static bool isActiveSelf
+    {
+        get { return instance != null && instance.gameObject.activeSelf; }
+    }
+
+    public static void Show(bool flag)
+    {
+        if (instance == null)
+        {
+            instance = GameController.CreatePopup("PopupGift").GetComponent<PopupGift>();
+        }
+        if (flag)
+            instance.Show();
+        else
+            instance.Hide();
+    }
+}

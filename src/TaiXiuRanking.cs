@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The Tai Xiu ranking panel.
+/// </summary>
+public class TaiXiuRanking : MonoBehaviour
+{
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// One symbol cell of a reel: its symbol sprite, and a highlight shown while it is on a winning line.
+/// </summary>
+public class Tile : MonoBehaviour
+{
+    public float height;
+    public int idx;
+    public int type;
+    public Line lineScript;
+    public SlotMachine slotMachine;
+    public UISprite sprite;
+    public GameObject choice;
+
+    public void SetTileType(int type)
+    {
+        this.type = type;
+        sprite.spriteName = "slot_symbol_" + type;
+    }
+
+    public void ShowChoice(float duration)
+    {
+        choice.SetActive(true);
+    }
+
+    public void UnSetChoice()
+    {
+        choice.SetActive(false);
+    }
+}
