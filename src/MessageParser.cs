@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using UnityEngine;
 
@@ -16,9 +17,43 @@ public class MessageParser
 		}
 		switch ((int)tag)
 		{
+			case 1:
+				onLogin(operationResponse);
+				break;
 			default:
 				Debug.Log("MessageParser: unknown tag " + tag);
 				break;
 		}
+	}
+
+	/// <summary>
+	/// Login reply: key 1 tells whether it succeeded, key 2 the refusal's message; then the player
+	/// (3 id, 4 user name, 5 display name, 6 phone, 7 Zen, 8 Gold, 9 invite flag, 10 status text,
+	/// 11 register time, 12 level) and 13 the games, each { id, name, active, sort }.
+	/// </summary>
+	static void onLogin(OperationResponse response)
+	{
+		PopupLoading.Hide();
+		if (!(bool)response[1])
+		{
+			PopupToast.Show((string)response[2]);
+			return;
+		}
+		Mine.init((int)response[3], (string)response[4], (string)response[5], (string)response[6], (long)response[7], (long)response[8],
+			(bool)response[9], (string)response[10], (string)response[11], (int)response[12]);
+		GameController.IsLogin = true;
+		GameController.IsLogout = false;
+		PlayerPrefs.SetString("LastLogin", GameController.LoginType.ToString());
+		if (GameController.LoginType == LoginType.NORMAL && GameController.Instance.PanelLogin.CheckBoxSavePassword.value)
+		{
+			PlayerPrefs.SetString("Username", Mine.Name);
+			PlayerPrefs.SetString("Password", Mine.Password);
+		}
+		GameController.ListGames = new List<CGame>();
+		foreach (object[] game in (object[])response[13])
+		{
+			GameController.ListGames.Add(new CGame { Id = (GameCode)(int)game[0], Name = (string)game[1], Active = (bool)game[2], Sort = (int)game[3] });
+		}
+		GameController.Instance.setScreen(ScreenCode.LOBBY);
 	}
 }
