@@ -134,8 +134,13 @@ public static class PhotonNetwork
 		}
 	}
 
-	// Clears the connection, the room and the servers listening (a host calls it between runs).
-	public static void Reset()
+	static PhotonNetwork()
+	{
+		Engine.OnReset += Reset;
+	}
+
+	// Engine.Reset clears the connection, the room and the servers listening.
+	static void Reset()
 	{
 		server = null;
 		room = null;

@@ -169,7 +169,7 @@ namespace UnityEngine
 				bool stubType = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized)
+					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0)
 						continue;
 					if (!f.IsPublic && !stubType && f.GetCustomAttribute<SerializeField>() == null)
 						continue;
