@@ -119,16 +119,21 @@ namespace UnityEngine
 
 		internal void RemoveComponent(Component comp)
 		{
+			Detach(comp, activeInHierarchy);
+			components.Remove(comp);
+		}
+
+		static void Detach(Component comp, bool wasActive)
+		{
 			if (comp is MonoBehaviour mb)
 			{
 				mb.StopAllCoroutines();
-				if (activeInHierarchy && mb.awoken && mb.enabledValue)
+				if (wasActive && mb.awoken && mb.enabledValue)
 					mb.Call("OnDisable");
 				if (mb.awoken)
 					mb.Call("OnDestroy");
 			}
 			comp.destroyed = true;
-			components.Remove(comp);
 		}
 
 		internal void DestroyTree()
@@ -139,17 +144,7 @@ namespace UnityEngine
 			foreach (Transform child in transformValue.children.ToArray())
 				child.gameObject.DestroyTree();
 			foreach (Component comp in components.ToArray())
-			{
-				if (comp is MonoBehaviour mb)
-				{
-					mb.StopAllCoroutines();
-					if (wasActive && mb.awoken && mb.enabledValue)
-						mb.Call("OnDisable");
-					if (mb.awoken)
-						mb.Call("OnDestroy");
-				}
-				comp.destroyed = true;
-			}
+				Detach(comp, wasActive);
 			transformValue.SetParent(null);
 			destroyed = true;
 			Engine.objects.Remove(this);
