@@ -140,7 +140,7 @@ public static class PhotonNetwork
 	}
 
 	// Engine.Reset clears the connection, the room and the servers listening.
-	static void Reset()
+	public static void Reset()
 	{
 		server = null;
 		room = null;
