@@ -24,6 +24,9 @@ public static class GameScene
 		Engine.Reset();
 		PhotonNetwork.Reset();
 		Facebook.Unity.FB.LogOut();
+		// The session flags that outlive a scene reload start cleared, as in a new process.
+		GameController.IsLogout = false;
+		NetworkController.isLoggedByAnother = false;
 		Area730.Notifications.AndroidNotifications.Scheduled.Clear();
 		Area730.Notifications.AndroidNotifications.Cancelled.Clear();
 		Server = new GameServer(ServerAddress, ServerPort);
@@ -82,7 +85,9 @@ public static class GameScene
 		Engine.Create<GameController>("GameController", null, gc =>
 		{
 			gc.PanelGeneral.GameItemObj = ResourcesPrefab("GameItem");
-			foreach (MonoBehaviour panel in new MonoBehaviour[] { gc.PanelLogin, gc.PanelGeneral, gc.PanelBoardControl, gc.PanelListGame, gc.NotifyUpdatePhone })
+			EventDelegate.Set(gc.PanelLogin.btnQuickLogin.onClick, gc.PanelLogin.onQuickLoginClick);
+			EventDelegate.Set(gc.PanelRegister.btnRegister.onClick, gc.PanelRegister.onRegisterClick);
+			foreach (MonoBehaviour panel in new MonoBehaviour[] { gc.PanelLogin, gc.PanelRegister, gc.PanelGeneral, gc.PanelBoardControl, gc.PanelListGame, gc.NotifyUpdatePhone })
 				panel.gameObject.SetActive(false);
 		});
 	}
@@ -99,7 +104,7 @@ public static class GameScene
 	{
 		GameController gc = GameController.Instance;
 		string text = "Screen: " + GameController.CurrentScreen + "\n";
-		foreach (MonoBehaviour panel in new MonoBehaviour[] { gc.PanelLogin, gc.PanelGeneral, gc.PanelBoardControl, gc.PanelListGame })
+		foreach (MonoBehaviour panel in new MonoBehaviour[] { gc.PanelLogin, gc.PanelRegister, gc.PanelGeneral, gc.PanelBoardControl, gc.PanelListGame })
 		{
 			if (!panel.gameObject.activeInHierarchy)
 				continue;

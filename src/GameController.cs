@@ -11,6 +11,7 @@ public class GameController : MonoBehaviour
 	public static GameController Instance;
 
 	public PanelLogin PanelLogin;
+	public PanelRegister PanelRegister;
 	public PanelTop PanelTop;
 	public PanelGeneral PanelGeneral;
 	public PanelBoardControl PanelBoardControl;
@@ -50,6 +51,7 @@ public class GameController : MonoBehaviour
 	{
 		CurrentScreen = screen;
 		PanelLogin.gameObject.SetActive(false);
+		PanelRegister.gameObject.SetActive(false);
 		PanelGeneral.gameObject.SetActive(false);
 		PanelBoardControl.gameObject.SetActive(false);
 		PanelListGame.gameObject.SetActive(false);
@@ -69,8 +71,9 @@ public class GameController : MonoBehaviour
 				PanelListGame.gameObject.SetActive(true);
 				PanelListGame.showMiniGame();
 				break;
-			default:
-				throw new System.NotImplementedException("Log in, register and stay connected");
+			case ScreenCode.REGISTER:
+				PanelRegister.gameObject.SetActive(true);
+				break;
 		}
 	}
 

@@ -18,7 +18,13 @@ public class MessageParser
 		switch ((int)tag)
 		{
 			case 1:
+			case 2:
+				// A register reply reads as a login reply: the new player is logged in.
 				onLogin(operationResponse);
+				break;
+			case 3:
+				// The account logged in on another device (no keys); the server drops the link next.
+				NetworkController.isLoggedByAnother = true;
 				break;
 			default:
 				Debug.Log("MessageParser: unknown tag " + tag);
@@ -27,7 +33,7 @@ public class MessageParser
 	}
 
 	/// <summary>
-	/// Login reply: key 1 tells whether it succeeded, key 2 the refusal's message; then the player
+	/// Login (and register) reply: key 1 tells whether it succeeded, key 2 the refusal's message; then the player
 	/// (3 id, 4 user name, 5 display name, 6 phone, 7 Zen, 8 Gold, 9 invite flag, 10 status text,
 	/// 11 register time, 12 level) and 13 the games, each { id, name, active, sort }.
 	/// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Client to server requests. Each goes out through NetworkController.sendMessage with its tag;
@@ -20,6 +21,22 @@ public class MessageSender
 			{ 8, deviceId },
 			{ 9, deviceModel },
 			{ 10, cpId }
+		});
+	}
+
+	/// <summary>
+	/// Register: 1 user name, 2 password, 3 version, 4 device OS, 5 device id, 6 device model, 7 CP id.
+	/// </summary>
+	public static void MRegister(string userName, string password)
+	{
+		NetworkController.sendMessage(2, new Dictionary<byte, object>() {
+			{ 1, userName },
+			{ 2, password },
+			{ 3, GameController.Instance.Version },
+			{ 4, GameController.getDeviceOs() },
+			{ 5, SystemInfo.deviceUniqueIdentifier },
+			{ 6, SystemInfo.deviceModel },
+			{ 7, ApplicationConfig.CP_ID }
 		});
 	}
 
