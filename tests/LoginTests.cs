@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Facebook.Unity;
 using UnityEngine;
@@ -10,7 +11,7 @@ public class LoginTests
 		get { return GameController.Instance.PanelLogin; }
 	}
 
-	static System.Collections.Generic.Dictionary<byte, object> LastSent()
+	static Dictionary<byte, object> LastSent()
 	{
 		return GameScene.Server.Received.Last().Value;
 	}
