@@ -14,6 +14,8 @@ public static class GameScene
 
 	public static GameServer Server;
 	public static GameObject Prefabs;
+	public static UpDownRanking Ranking;
+	public static PopupSetCard SetCard;
 
 	/// <summary>
 	/// A fresh engine, the server stand-in listening, the prefabs registered and the scene built.
@@ -47,6 +49,8 @@ public static class GameScene
 		Popup<PopupLoading>("PopupLoading");
 		Popup<PopupConfirm>("PopupConfirm");
 		Popup<JackpotWinEffect>("PopupWinJackpotEffect");
+		Prefab<RankingItem>("RankingItem");
+		Prefab<DetailItem>("DetailItem");
 	}
 
 	public static T Prefab<T>(string path, Action<T> setup = null) where T : Component
@@ -79,6 +83,17 @@ public static class GameScene
 		Engine.Create<MiniGameManager>("MiniGameManager");
 		Engine.Create<PushNotificationManager>("PushNotificationManager");
 		Engine.Create<NotificationManager>("NotificationManager");
+		// The Up/Down ranking and the test card panel wait hidden until they are opened.
+		Ranking = Engine.Create<UpDownRanking>("UpDownRanking", null, r =>
+		{
+			r.RankingItemPrefab = ResourcesPrefab("RankingItem");
+			r.gameObject.SetActive(false);
+		});
+		SetCard = Engine.Create<PopupSetCard>("PopupSetCard", null, p =>
+		{
+			p.DetailItem = ResourcesPrefab("DetailItem");
+			p.gameObject.SetActive(false);
+		});
 		Engine.Create<GameController>("GameController", null, gc =>
 		{
 			gc.PanelGeneral.GameItemObj = ResourcesPrefab("GameItem");

@@ -53,7 +53,11 @@ public class MiniGameManager : MonoBehaviour
 	public static void OnOperationResponse(OperationResponse operationResponse)
 	{
 		IGame game;
-		if (Instance.Games.TryGetValue((int)operationResponse[102], out game))
+		if ((int)operationResponse[102] == (int)GameCode.UP_DOWN)
+		{
+			UpDownNetwork.OnOperationResponse(operationResponse);
+		}
+		else if (Instance.Games.TryGetValue((int)operationResponse[102], out game))
 		{
 			game.OnOperationResponse((int)operationResponse[103], operationResponse);
 		}

@@ -137,7 +137,7 @@ public class PopupSetCard : MonoBehaviour {
 		if (ScheduleAddedCard.Count <= 0) return;
 
 		string last_user = ScheduleAddedCard [ScheduleAddedCard.Count-1];
-		ScheduleAddedCard.Remove (last_user);
+		ScheduleAddedCard.RemoveAt (ScheduleAddedCard.Count-1);
 
 		// The DetailCard entry and the row for the same user are both trimmed so the data and the
 		// display stay in step.
@@ -292,7 +292,9 @@ public class PopupSetCard : MonoBehaviour {
 	public int convetCard2Number(GameCode game_id, CardRank value, CardSuit suit)
 	{
 		if (game_id == GameCode.BA_CAY) {
-			return (int)suit*9 + (int)value;
+			// BA_CAY numbers HEART before DIAMOND (as CCard decodes it).
+			int s = suit == CardSuit.HEART ? 2 : suit == CardSuit.DIAMOND ? 3 : (int)suit;
+			return s*9 + (int)value;
 		} else if (game_id == GameCode.TIEN_LEN_MIEN_NAM) {
 			if ((int)value <= 2) return ((int)value - 1 + 13 - 2)*4 + (int)suit;
 			return ((int)value - 1 - 2)*4 + (int)suit;
