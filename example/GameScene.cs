@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -76,7 +77,7 @@ public static class GameScene
 		Engine.Create<SoundController>("SoundController");
 		Engine.Create<NetworkController>("NetworkController");
 		Engine.Create<NetworkManager>("NetworkManager");
-		Engine.Create<MiniGameManager>("MiniGameManager");
+		TaiXiuBoardUI(Engine.Create<MiniGameManager>("MiniGameManager").TaiXiuBoard);
 		Engine.Create<PushNotificationManager>("PushNotificationManager");
 		Engine.Create<NotificationManager>("NotificationManager");
 		Engine.Create<GameController>("GameController", null, gc =>
@@ -85,6 +86,45 @@ public static class GameScene
 			foreach (MonoBehaviour panel in new MonoBehaviour[] { gc.PanelLogin, gc.PanelGeneral, gc.PanelBoardControl, gc.PanelListGame, gc.NotifyUpdatePhone })
 				panel.gameObject.SetActive(false);
 		});
+	}
+
+	/// <summary>
+	/// The Tai Xiu board's UI: TaiXiuManager with its detail and history panels (hidden), the strip
+	/// of rounds (PhiensManager), and the hidden templates that their lists copy.
+	/// </summary>
+	static void TaiXiuBoardUI(TaiXiuBoardController board)
+	{
+		TaiXiuManager ui = Engine.Create<TaiXiuManager>("TaiXiuManager", board.gameObject, tm =>
+		{
+			HistoryPlayerTX history = tm.historyPlayerGrp;
+			history.listItemHistory = new List<itemHistoryPlayer>();
+			history.itemHistory = Template<itemHistoryPlayer>(history.itemHistory);
+			tm.chiTietPhien.itemChiTiet = Template<ItemChiTietPhien>(tm.chiTietPhien.itemChiTiet);
+			tm.chiTietPhien.infoPhien.gameObject.AddComponent<UISprite>();
+			tm.txPlusMoney.gameObject.SetActive(false);
+			history.gameObject.SetActive(false);
+			tm.chiTietPhien.gameObject.SetActive(false);
+		});
+		UnityEngine.Object.Destroy(board.historyPlayerTx.gameObject);
+		board.historyPlayerTx = ui.historyPlayerGrp;
+		Engine.Create<PhiensManager>("PhiensManager", ui.gameObject, pm =>
+		{
+			pm.Item.AddComponent<itemResultPhien>();
+			pm.Item.AddComponent<UIButton>();
+			pm.Item.AddComponent<TweenScale>();
+			pm.Item.SetActive(false);
+		});
+	}
+
+	/// <summary>
+	/// A hidden list-item template carrying T, in place of the empty object standing for it.
+	/// </summary>
+	static GameObject Template<T>(GameObject empty) where T : Component
+	{
+		T item = Engine.Create<T>(empty.name, empty.transform.parent.gameObject);
+		UnityEngine.Object.Destroy(empty);
+		item.gameObject.SetActive(false);
+		return item.gameObject;
 	}
 
 	static GameObject ResourcesPrefab(string path)

@@ -237,6 +237,7 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
             curentTypeMoney = TypeMoney.Gold;
         }
 
+        // Each local balance is overwritten with the server value only while its currency runs.
         //Zen
         if (IsRunForTypeMoney(TypeMoney.Zen) == true)
         {
@@ -262,6 +263,7 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
 
             myBetXiuZen = arrMybetXiu[index_Zen];
 
+            Mine.Zen = MoneyZen;
         }
         //Gold
         if (IsRunForTypeMoney(TypeMoney.Gold) == true)
@@ -287,12 +289,9 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
             myBetTaiGold = arrMybetTai[index_Gold];
 
             myBetXiuGold = arrMybetXiu[index_Gold];
-        }
-        // The local balances are overwritten with the server values, even for a currency that is
-        // not running.
-        Mine.Zen = MoneyZen;
 
-        Mine.Gold = MoneyGold;
+            Mine.Gold = MoneyGold;
+        }
 
         UpdateBoardStatus();
     }
