@@ -44,8 +44,10 @@ public class TaiXiuTests
 		Assert.Equal(10, join.Value[102]);
 		Assert.Equal(100, join.Value[103]);
 
+		TaiXiuBoardController.Instance.transform.localPosition = new Vector3(10000, 10000, 0);
 		Play.Answer(Board(400, 2, 1));
 		Assert.True(TaiXiuBoardController.Instance.gameObject.activeSelf);
+		Assert.Equal(Vector3.zero, TaiXiuBoardController.Instance.transform.localPosition);
 		Assert.Equal(Localization.Get("phien_") + "7", TaiXiuManager.Instance.txPhien.text);
 	}
 
