@@ -47,6 +47,9 @@ public static class GameScene
 		Popup<PopupLoading>("PopupLoading");
 		Popup<PopupConfirm>("PopupConfirm");
 		Popup<JackpotWinEffect>("PopupWinJackpotEffect");
+		Popup<PopupEvent>("PopupEvent");
+		Popup<PopupGift>("PopupGift");
+		Popup<PopupCreateBoard>("PopupCreateBoard");
 	}
 
 	public static T Prefab<T>(string path, Action<T> setup = null) where T : Component
@@ -79,12 +82,32 @@ public static class GameScene
 		Engine.Create<MiniGameManager>("MiniGameManager");
 		Engine.Create<PushNotificationManager>("PushNotificationManager");
 		Engine.Create<NotificationManager>("NotificationManager");
+		Engine.Create<PanelListMiniInGame>("PanelListMiniInGame", null, MiniGamesInBoard);
 		Engine.Create<GameController>("GameController", null, gc =>
 		{
 			gc.PanelGeneral.GameItemObj = ResourcesPrefab("GameItem");
+			// Lobby: the mail mark with its count, the bonus light and the chat popup start hidden.
+			Engine.Create<UILabel>("Count", gc.PanelGeneral.MarkNewMail.gameObject);
+			foreach (Component hidden in new Component[] { gc.PanelGeneral.MarkNewMail, gc.PanelGeneral.LightEffect.transform, gc.PanelGeneral.chatPopup })
+				hidden.gameObject.SetActive(false);
+			// Board list: Zen/Gold toggles, the list's clipping panel, and the find-board popup (hidden).
+			PanelBoardControl boards = gc.PanelBoardControl;
+			boards.btnZen.gameObject.AddComponent<UIToggle>();
+			boards.btnGold.gameObject.AddComponent<UIToggle>();
+			boards.panelListBoard.scrollView.gameObject.AddComponent<UIPanel>();
+			Engine.Create<PopupFindBoard>("PopupFindBoard", boards.gameObject).gameObject.SetActive(false);
 			foreach (MonoBehaviour panel in new MonoBehaviour[] { gc.PanelLogin, gc.PanelGeneral, gc.PanelBoardControl, gc.PanelListGame, gc.NotifyUpdatePhone })
 				panel.gameObject.SetActive(false);
 		});
+	}
+
+	// The mini-game list that a card board opens (the boards are not part of this program): its
+	// background grows from nothing when it opens.
+	static void MiniGamesInBoard(PanelListMiniInGame panel)
+	{
+		TweenScale grow = panel.Background.gameObject.AddComponent<TweenScale>();
+		grow.from = Vector3.zero;
+		grow.enabled = false;
 	}
 
 	static GameObject ResourcesPrefab(string path)

@@ -35,18 +35,16 @@ public class CCreateBoardSlider : MonoBehaviour
 
 		this.gameObject.SetActive(true);
 		this.ActionWhenAccept = callback;
-		
+		if (data.Count == 0)
+			return;
+
         lblMin.text = AppUtils.FormatMoney(data[0],true);
         lblMax.text = AppUtils.FormatMoney(data[data.Count - 1],true);
 
-        // data[0] and data[Count - 1] are read before this point, so an empty list throws.
         Value = data[0];
         Step = 0;
         float value = 1f / (float)data.Count;
-        if (data.Count > 0)
-        {
-            Slider.value = value;
-        }
+        Slider.value = value;
 		Slider.ForceUpdate();
 
 		onSliderChange();

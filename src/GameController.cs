@@ -61,6 +61,8 @@ public class GameController : MonoBehaviour
 			case ScreenCode.LOBBY:
 				PanelGeneral.show();
 				PanelGeneral.showListGame();
+				if (CountMail > 0)
+					PanelGeneral.showMark(CountMail);
 				break;
 			case ScreenCode.LIST_BOARD:
 				PanelBoardControl.gameObject.SetActive(true);

@@ -20,6 +20,26 @@ public class MessageParser
 			case 1:
 				onLogin(operationResponse);
 				break;
+			case 10:
+				onBoardList(operationResponse);
+				break;
+			case 11:
+				onJoinBoard(operationResponse);
+				break;
+			case 14:
+				onMailCount(operationResponse);
+				break;
+			case 15:
+				// Bonus notice: key 1 tells whether a bonus can be taken now.
+				if ((bool)operationResponse[1])
+					GameController.Instance.PanelGeneral.showAllowBonus();
+				else
+					GameController.Instance.PanelGeneral.hideAllowBonus();
+				break;
+			case 16:
+				// Chat notice: key 1 the line for the lobby chat.
+				GameController.Instance.PanelGeneral.ShowChatText((string)operationResponse[1]);
+				break;
 			default:
 				Debug.Log("MessageParser: unknown tag " + tag);
 				break;
@@ -55,5 +75,66 @@ public class MessageParser
 			GameController.ListGames.Add(new CGame { Id = (GameCode)(int)game[0], Name = (string)game[1], Active = (bool)game[2], Sort = (int)game[3] });
 		}
 		GameController.Instance.setScreen(ScreenCode.LOBBY);
+	}
+
+	/// <summary>
+	/// Board list reply: 1 game, 2 room type, 3 currency, 4 the boards, each { id, name, bet,
+	/// players, max players, board type }; 5 and 6 the bets allowed in Zen and in Gold.
+	/// </summary>
+	static void onBoardList(OperationResponse response)
+	{
+		PopupLoading.Hide();
+		BoardConfig.GameTableConfigs = new Dictionary<string, List<int>> {
+			{ TypeMoney.Zen.ToString(), new List<int>((int[])response[5]) },
+			{ TypeMoney.Gold.ToString(), new List<int>((int[])response[6]) }
+		};
+		GameController.CurrentGameId = (GameCode)(int)response[1];
+		GameController.CurrentRoomId = (RoomType)(int)response[2];
+		GameController.TypeMoneyBet = (TypeMoney)(int)response[3];
+		List<CBoard> boards = new List<CBoard>();
+		foreach (object[] board in (object[])response[4])
+		{
+			boards.Add(new CBoard { Id = (long)board[0], Name = (string)board[1], MoneyRequire = (long)board[2], NumPlayer = (int)board[3],
+				MaxPlayer = (int)board[4], BoardType = (TypeBoard)(int)board[5], BetMoneyType = GameController.TypeMoneyBet });
+		}
+		PanelBoardControl panel = GameController.Instance.PanelBoardControl;
+		CGame game = GameController.ListGames.Find(g => g.Id == GameController.CurrentGameId);
+		panel.SetGameCode(GameController.CurrentGameId, game != null ? game.Name : null);
+		// The panel asks for its list again each time it opens, so an open list is only refreshed.
+		if (GameController.CurrentScreen != ScreenCode.LIST_BOARD)
+			GameController.Instance.setScreen(ScreenCode.LIST_BOARD);
+		panel.ShowListBoard(boards);
+	}
+
+	/// <summary>
+	/// Join reply, also to quick play and to a new board: 1 whether it succeeded, 2 the refusal's
+	/// message; then 3 the game and 4 the players, each { id, display name }.
+	/// </summary>
+	static void onJoinBoard(OperationResponse response)
+	{
+		PopupLoading.Hide();
+		if (!(bool)response[1])
+		{
+			PopupToast.Show((string)response[2]);
+			return;
+		}
+		BaseBoardController board = new BaseBoardController { GameId = (GameCode)(int)response[3] };
+		foreach (object[] player in (object[])response[4])
+		{
+			board.ListPlayers.Add(new CPlayer { Id = (int)player[0], DisplayName = (string)player[1] });
+		}
+		GameController.CurrentBoard = board;
+		Debug.Log("Joined a board of " + board.GameId + " with " + board.ListPlayers.Count + " player(s)");
+	}
+
+	/// <summary>
+	/// Mail notice: key 1 the number of unread mails. The mark's label is found only while the
+	/// lobby is on screen, so the lobby shows the count when it opens (GameController.setScreen).
+	/// </summary>
+	static void onMailCount(OperationResponse response)
+	{
+		GameController.Instance.CountMail = (int)response[1];
+		if (GameController.CurrentScreen == ScreenCode.LOBBY)
+			GameController.Instance.PanelGeneral.showMark(GameController.Instance.CountMail);
 	}
 }

@@ -23,19 +23,59 @@ public class MessageSender
 		});
 	}
 
+	/// <summary>
+	/// Board list (tag 10): 1 game, 2 room type, 3 currency, 4 board name ("" for any), 5 least bet
+	/// (-1 for any). Answered by the board list (MessageParser.onBoardList).
+	/// </summary>
 	public static void MBoardListRequest(GameCode gameId, RoomType roomType, TypeMoney typeMoney, string boardName, int minBet = -1)
 	{
-		throw new System.NotImplementedException("Lobby, board list and boards");
+		NetworkController.sendMessage(10, new Dictionary<byte, object>() {
+			{ 1, (int)gameId },
+			{ 2, (int)roomType },
+			{ 3, (int)typeMoney },
+			{ 4, boardName },
+			{ 5, minBet }
+		});
 	}
 
+	/// <summary>
+	/// Join a board (tag 11): 1 board id, 2 its password. Answered by MessageParser.onJoinBoard.
+	/// </summary>
 	public static void MJoinBoard(long boardId, string password)
 	{
-		throw new System.NotImplementedException("Lobby, board list and boards");
+		NetworkController.sendMessage(11, new Dictionary<byte, object>() {
+			{ 1, boardId },
+			{ 2, password }
+		});
 	}
 
+	/// <summary>
+	/// Quick play (tag 12): any board of the current game, room and currency (keys 1, 2, 3); the
+	/// server answers as to a join (tag 11).
+	/// </summary>
 	public static void MQuickPlay()
 	{
-		throw new System.NotImplementedException("Lobby, board list and boards");
+		NetworkController.sendMessage(12, CurrentBoardList());
+	}
+
+	/// <summary>
+	/// Create a board (tag 13) in the current game, room and currency (keys 1, 2, 3) with the bet
+	/// under key 4; the server answers as to a join (tag 11).
+	/// </summary>
+	public static void MCreateBoard(long bet)
+	{
+		Dictionary<byte, object> data = CurrentBoardList();
+		data[4] = bet;
+		NetworkController.sendMessage(13, data);
+	}
+
+	static Dictionary<byte, object> CurrentBoardList()
+	{
+		return new Dictionary<byte, object>() {
+			{ 1, (int)GameController.CurrentGameId },
+			{ 2, (int)GameController.CurrentRoomId },
+			{ 3, (int)GameController.TypeMoneyBet }
+		};
 	}
 
 	public static void MUpdateAlowInvitePlay(bool alow)

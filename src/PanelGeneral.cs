@@ -78,12 +78,14 @@ public class PanelGeneral : MonoBehaviour
     /// Handle when user click on mini game.
     /// </summary>
     public void onOpenPnMG() {
+        GameController.Instance.setScreen(ScreenCode.LIST_MINI_GAMES);
     }
 
     /// <summary>
     /// Handle when user click close on mini game.
     /// </summary>
     public void onClosePnMG() {
+        GameController.Instance.setScreen(ScreenCode.LOBBY);
     }
 
     private void onMainGameItemClick(GameCode game_id) {
@@ -172,9 +174,9 @@ public class PanelGeneral : MonoBehaviour
     /// Hide mark.
     /// </summary>
     public void hideMark() {
-        MarkNewMail.gameObject.SetActive(false);
         GameController.Instance.CountMail = 0;
         MarkNewMail.GetComponentInChildren<UILabel>().text = "0";
+        MarkNewMail.gameObject.SetActive(false);
     }
 
     /// <summary>

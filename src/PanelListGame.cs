@@ -43,7 +43,7 @@ public class PanelListGame : MonoBehaviour
             CGame cgame = GameController.ListGames[i];
             GameObject item = Utils.createGO(ResourceControllers.prefabGameItem, ListGameArea, new Vector3(1f, 1f, 1f), pos);
             GameItem gameItem = item.GetComponent<GameItem>();
-            GameCode game_id = (GameCode)(i + 1);
+            GameCode game_id = cgame.Id;
 
             EndCallback cb = delegate () {
                 onGameItemClick(game_id);
