@@ -55,6 +55,9 @@ public static class GameScene
 		Popup<JackpotWinEffect>("PopupWinJackpotEffect");
 		Prefab<RankingItem>("RankingItem");
 		Prefab<DetailItem>("DetailItem");
+		Popup<PopupEvent>("PopupEvent");
+		Popup<PopupGift>("PopupGift");
+		Popup<PopupCreateBoard>("PopupCreateBoard");
 	}
 
 	public static T Prefab<T>(string path, Action<T> setup = null) where T : Component
@@ -98,11 +101,22 @@ public static class GameScene
 			p.DetailItem = ResourcesPrefab("DetailItem");
 			p.gameObject.SetActive(false);
 		});
+		Engine.Create<PanelListMiniInGame>("PanelListMiniInGame", null, MiniGamesInBoard);
 		Engine.Create<GameController>("GameController", null, gc =>
 		{
 			gc.PanelGeneral.GameItemObj = ResourcesPrefab("GameItem");
 			EventDelegate.Set(gc.PanelLogin.btnQuickLogin.onClick, gc.PanelLogin.onQuickLoginClick);
 			EventDelegate.Set(gc.PanelRegister.btnRegister.onClick, gc.PanelRegister.onRegisterClick);
+			// Lobby: the mail mark with its count, the bonus light and the chat popup start hidden.
+			Engine.Create<UILabel>("Count", gc.PanelGeneral.MarkNewMail.gameObject);
+			foreach (Component hidden in new Component[] { gc.PanelGeneral.MarkNewMail, gc.PanelGeneral.LightEffect.transform, gc.PanelGeneral.chatPopup })
+				hidden.gameObject.SetActive(false);
+			// Board list: Zen/Gold toggles, the list's clipping panel, and the find-board popup (hidden).
+			PanelBoardControl boards = gc.PanelBoardControl;
+			boards.btnZen.gameObject.AddComponent<UIToggle>();
+			boards.btnGold.gameObject.AddComponent<UIToggle>();
+			boards.panelListBoard.scrollView.gameObject.AddComponent<UIPanel>();
+			Engine.Create<PopupFindBoard>("PopupFindBoard", boards.gameObject).gameObject.SetActive(false);
 			foreach (MonoBehaviour panel in new MonoBehaviour[] { gc.PanelLogin, gc.PanelRegister, gc.PanelGeneral, gc.PanelBoardControl, gc.PanelListGame, gc.NotifyUpdatePhone })
 				panel.gameObject.SetActive(false);
 		});
@@ -145,6 +159,15 @@ public static class GameScene
 		UnityEngine.Object.Destroy(empty);
 		item.gameObject.SetActive(false);
 		return item.gameObject;
+	}
+
+	// The mini-game list that a card board opens (the boards are not part of this program): its
+	// background grows from nothing when it opens.
+	static void MiniGamesInBoard(PanelListMiniInGame panel)
+	{
+		TweenScale grow = panel.Background.gameObject.AddComponent<TweenScale>();
+		grow.from = Vector3.zero;
+		grow.enabled = false;
 	}
 
 	static GameObject ResourcesPrefab(string path)
