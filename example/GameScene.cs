@@ -73,7 +73,8 @@ public static class GameScene
 	{
 		Engine.Create<MainApplication>("MainApplication");
 		Engine.Create<PopupManager>("PopupManager");
-		Engine.Create<SoundController>("SoundController");
+		Engine.Create<AudioListener>("Main Camera");
+		Engine.Create<SoundController>("SoundController", null, s => s.CoinFalling = new AudioClip { name = "CoinFalling" });
 		Engine.Create<NetworkController>("NetworkController");
 		Engine.Create<NetworkManager>("NetworkManager");
 		Engine.Create<MiniGameManager>("MiniGameManager");

@@ -131,7 +131,7 @@ public class AppUtils : MonoBehaviour
 		}
 
 
-		double num = number;
+		double num = Math.Abs(number);
 		string[] units = new[] {"", "K", "M", "B", "T"};
 		var isNegative = false;
 		if (number < 0)
@@ -163,9 +163,9 @@ public class AppUtils : MonoBehaviour
 
 	public static string FormatT(long number)
 	{
-		// Each comma before the decimal point divides by 1000, so the four commas here scale the
-		// value down by 10^12 before "B" is appended.
-		return number.ToString ("#,##0,,,,B", CultureInfo.InvariantCulture);
+		// Each comma before the decimal point divides by 1000, so the three commas here scale the
+		// value down by 10^9 before "B" is appended.
+		return number.ToString ("#,##0,,,B", CultureInfo.InvariantCulture);
 	}
 
 
@@ -180,10 +180,9 @@ public class AppUtils : MonoBehaviour
 		var regex1 = new Regex(@"^[\S]+$"); //Kiểm tra k đc có dấu khoảng trắng
 		var regex2 = new Regex(@"^[\w]+$"); //Kiểm tra k đc có ký tự đặc biệt ví dụ /,\,*,:, ...
 		var regex3 = new Regex(@"^(\w{4,12})$"); //Kiểm tra từ 4 đến 12 kí tự
-		// [A-z] also matches the ASCII characters between Z and a, such as '_' and '['. The
-		// pattern needs a letter first and 3 to 15 characters in total; combined with regex3 the
-		// accepted length is 4 to 12.
-		var regex4 = new Regex(@"^([A-z]+\w{2,14})$"); //Username bắt đầu bằng 1 chữ cái
+		// The pattern needs a letter first and 3 to 15 characters in total; combined with regex3
+		// the accepted length is 4 to 12.
+		var regex4 = new Regex(@"^([A-Za-z]+\w{2,14})$"); //Username bắt đầu bằng 1 chữ cái
 
 		if (!regex1.IsMatch(username))
 		{

@@ -20,6 +20,14 @@ public class MessageParser
 			case 1:
 				onLogin(operationResponse);
 				break;
+			case 22:
+				// Balance notice: 1 user id, 2 Zen, 3 Gold; notices for other users are ignored.
+				Mine.setBalance((long)operationResponse[2], (long)operationResponse[3], (int)operationResponse[1]);
+				break;
+			case 23:
+				// Rename notice: 1 the new display name.
+				Mine.rename((string)operationResponse[1]);
+				break;
 			default:
 				Debug.Log("MessageParser: unknown tag " + tag);
 				break;
@@ -41,6 +49,7 @@ public class MessageParser
 		}
 		Mine.init((int)response[3], (string)response[4], (string)response[5], (string)response[6], (long)response[7], (long)response[8],
 			(bool)response[9], (string)response[10], (string)response[11], (int)response[12]);
+		NotificationManager.RequestDeviceToken();
 		GameController.IsLogin = true;
 		GameController.IsLogout = false;
 		PlayerPrefs.SetString("LastLogin", GameController.LoginType.ToString());

@@ -38,13 +38,15 @@ public class MessageSender
 		throw new System.NotImplementedException("Lobby, board list and boards");
 	}
 
+	/// <summary>Key 1: whether other players may invite this one.</summary>
 	public static void MUpdateAlowInvitePlay(bool alow)
 	{
-		throw new System.NotImplementedException("Player, effects, notifications and formatting");
+		NetworkController.sendMessage(20, new Dictionary<byte, object>() { { 1, alow } });
 	}
 
+	/// <summary>Key 1: the platform, key 2: the device's push registration id.</summary>
 	public static void MNotificationRegister(PlatformCode platform, string regId)
 	{
-		throw new System.NotImplementedException("Player, effects, notifications and formatting");
+		NetworkController.sendMessage(21, new Dictionary<byte, object>() { { 1, (int)platform }, { 2, regId } });
 	}
 }
