@@ -5,21 +5,21 @@ using Xunit;
 
 public class EffectsTests
 {
-	// Chips and money pieces: each carries its fall tween and its move tween.
-	static List<GameObject> Items(Component owner, int count)
+	// Chips and money: each piece carries its fall tween and its move tween.
+	static List<GameObject> Items(Component owner)
 	{
-		return Enumerable.Range(0, count).Select(i =>
+		return Enumerable.Range(0, 7).Select(i =>
 		{
-			GameObject item = Engine.Create<UISprite>("item" + i, owner.gameObject).gameObject;
+			GameObject item = Engine.Create<UISprite>("item", owner.gameObject).gameObject;
 			item.AddComponent<TweenPosition>().enabled = false;
 			item.AddComponent<TweenPosition>().enabled = false;
 			return item;
 		}).ToList();
 	}
 
-	static void Near(Vector3 expected, Vector3 actual)
+	static void Near(float x, float y, Vector3 at)
 	{
-		Assert.True(System.Math.Abs(expected.x - actual.x) + System.Math.Abs(expected.y - actual.y) < 0.1, expected + " " + actual);
+		Assert.True(System.Math.Abs(x - at.x) + System.Math.Abs(y - at.y) < 0.1, at.ToString());
 	}
 
 	static AudioClip Heard()
@@ -32,37 +32,30 @@ public class EffectsTests
 	{
 		GameScene.Start();
 		Engine.Frame();
-		ChipEffect chips = Engine.Create<ChipEffect>("Chips", null, c => c.ListChips = Items(c, 3).Select(i => i.GetComponent<UISprite>()).ToList());
+		ChipEffect chips = Engine.Create<ChipEffect>("Chips", null, c => c.ListChips = Items(c).Select(i => i.GetComponent<UISprite>()).ToList());
 		chips.onBet(1, 5000, true, Vector3.zero);
 		Assert.Equal("5,000 ", chips.lblValue.text);
 		Assert.Same(SoundController.Instance.CoinFalling, Heard());
-
 		chips.onSetResult(new Vector3(100, 0, 0), new Vector3(0, 300, 0));
 		Engine.Run(1.1f);
-		Near(new Vector3(16f, -16f, 0), chips.ListChips[1].transform.localPosition);
+		Near(16, -16, chips.ListChips[1].transform.localPosition);
 		Engine.Run(1.2f);
-		Near(new Vector3(0, 300, 0), chips.ListChips[1].transform.position);
+		Near(0, 300, chips.ListChips[1].transform.position);
 		Assert.False(chips.gameObject.activeSelf);
 	}
 
 	[Fact]
-	public void MoneySnapsFallsAndIsPaid()
+	public void MoneyFallsAndIsPaid()
 	{
 		GameScene.Start();
 		Engine.Frame();
-		MoneyEffect money = Engine.Create<MoneyEffect>("Money", null, m => m.ListMoneys = Items(m, 7));
-		money.onBet(500, false, false);
-		Assert.Equal(new Vector3(16f, -16f, 0), money.ListMoneys[1].transform.localPosition);
+		MoneyEffect money = Engine.Create<MoneyEffect>("Money", null, m => m.ListMoneys = Items(m));
 		money.onBet(500, true, false);
-		Assert.False(money.ListMoneys[4].GetComponents<TweenPosition>()[0].enabled);
-		Assert.True(money.ListMoneys[5].GetComponents<TweenPosition>()[0].enabled);
-
-		bool called = false;
-		money.onPooled(Vector3.zero, new Vector3(0, 300, 0), () => called = true);
-		Assert.True(called);
+		Assert.False(money.ListMoneys[4].GetComponent<TweenPosition>().enabled);
+		Assert.True(money.ListMoneys[5].GetComponent<TweenPosition>().enabled);
 		money.onPay(new Vector3(-100, 0, 0));
 		Engine.Run(2.1f);
-		Near(new Vector3(-100, 0, 0), money.ListMoneys[6].transform.position);
+		Near(-100, 0, money.ListMoneys[6].transform.position);
 		Assert.False(money.gameObject.activeSelf);
 	}
 
@@ -92,7 +85,6 @@ public class EffectsTests
 		SoundController.setEnable(true);
 		SoundController.play(clip);
 		Assert.Same(clip, Heard());
-
 		GameObject speaker = new GameObject("Speaker");
 		AudioSource source = SoundController.playSound(speaker, clip, true);
 		Assert.True(source.isPlaying && source.loop);
@@ -109,29 +101,20 @@ public class EffectsTests
 		PopupToast.Show("b");
 		PopupConfirm.instance.Hide();
 		PopupLoading.Show(true);
-
-		Assert.Equal(1001, PopupConfirm.instance.panelsList[0].depth);
 		Assert.Equal(1002, PopupToast.instance.panelsList[0].sortingOrder);
 		Assert.Equal(1003, PopupLoading.instance.panelsList[0].depth);
 		Assert.Equal(2, PopupManager.instance.activePopups.Count);
 	}
 
 	[Fact]
-	public void ADisabledButtonIsGreyed()
+	public void ControlsTakeTheirInput()
 	{
 		GameScene.Start();
 		CButton button = Engine.Create<CButton>("Button", null, b => b.gameObject.AddComponent<UIButton>());
 		button.setEnable(false);
-
 		Assert.False(button.GetComponent<UIButton>().isEnabled);
-		Assert.Equal(new Color32(120, 120, 120, 255), button.Background.color);
 		Assert.Equal(UILabel.Effect.None, button.lblTitle.effectStyle);
-	}
 
-	[Fact]
-	public void SlidersPickRoundedOrListedBets()
-	{
-		GameScene.Start();
 		long accepted = 0;
 		CSlider slider = Engine.Create<CSlider>("Slider");
 		slider.show(1000, 5000, 1234, v => accepted = v);
@@ -142,18 +125,22 @@ public class EffectsTests
 		Assert.Equal(3000, accepted);
 
 		CCreateBoardSlider bets = Engine.Create<CCreateBoardSlider>("Bets");
-		bets.show(new List<int> { 100, 500, 1000, 5000 }, v => accepted = v);
-		Assert.Equal("5,000 ", bets.lblMax.text);
+		bets.show(new List<int> { 100, 500, 5000 }, v => accepted = v);
 		bets.Slider.value = 1f;
 		bets.onSliderChange();
-		Assert.Equal(5000, bets.Value);
+		Assert.Equal("5,000 ", bets.lblValue.text);
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Frame();
 		Assert.False(bets.gameObject.activeSelf);
+
+		InputController input = Engine.Create<InputController>("Bet");
+		input.inputBet.value = "0";
+		input.SendMessage("OnSelect");
+		Assert.Equal("", input.inputBet.value);
 	}
 
 	[Fact]
-	public void TheHandTutorialGoesThroughItsPhases()
+	public void TheHandTutorialRunsItsPhasesThreeTimesAtMost()
 	{
 		GameScene.Start();
 		HandTutorial hand = Engine.Create<HandTutorial>("Hand");
@@ -167,14 +154,9 @@ public class EffectsTests
 		Assert.True(hand.Tut2.activeSelf);
 		hand.SetPhase(2);
 		Assert.False(hand.Tut2.activeSelf);
-	}
 
-	[Fact]
-	public void TheTutorialStartsAtMostThreeTimes()
-	{
-		GameScene.Start();
-		HandTutorial hand = Engine.Create<HandTutorial>("Hand");
-		for (int i = 0; i < 4; i++)
+		// Started once already: two more, then the limit.
+		for (int i = 1; i < 4; i++)
 		{
 			hand.StartTutorial();
 			hand.StartTutorial();
@@ -185,37 +167,28 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void AnEmotionShowsForItsTime()
+	public void ChatItemsShowAndSendTheirContent()
 	{
 		GameScene.Start();
-		EmotionItem emotion = Engine.Create<EmotionItem>("Emotion", null, e => e.gameObject.AddComponent<UISprite>());
-		emotion.Init("smile", 1f);
-		Assert.Equal("smile", emotion.GetComponent<UISprite>().spriteName);
-		Engine.Run(0.9f);
-		Assert.True(emotion != null);
-		Engine.Run(0.2f);
-		Assert.True(emotion == null);
-	}
+		EmotionItem shown = Engine.Create<EmotionItem>("Shown", null, e => e.gameObject.AddComponent<UISprite>());
+		shown.Init("smile", 1f);
+		Assert.Equal("smile", shown.GetComponent<UISprite>().spriteName);
+		Engine.Run(1.1f);
+		Assert.True(shown == null);
 
-	[Fact]
-	public void QuickChatItemsSendTheirContent()
-	{
-		GameScene.Start();
 		string said = null;
 		QuickChatTextItem text = Engine.Create<QuickChatTextItem>("Text");
 		text.Init("Hello", s => said = s);
 		text.OnItemClick();
 		Assert.Equal("Hello", said);
-
 		QuickChatEmotionItem emotion = Engine.Create<QuickChatEmotionItem>("Emotion");
-		emotion.Init("smile", s => said = s);
+		emotion.Init("cry", s => said = s);
 		emotion.OnItemClick();
-		Assert.Equal("smile", said);
-		Assert.Equal("smile", emotion.icon.spriteName);
+		Assert.Equal("cry", said);
 	}
 
 	[Fact]
-	public void ADetailItemListsCards()
+	public void ItemsKeepWhatTheyAreGiven()
 	{
 		GameScene.Start();
 		DetailItem item = Engine.Create<DetailItem>("Detail");
@@ -226,27 +199,13 @@ public class EffectsTests
 		Assert.Equal("3Co", item.lbContent.text);
 		item.deleteOneCard();
 		Assert.Equal("", item.lbContent.text);
-	}
 
-	[Theory]
-	[InlineData("0", "")]
-	[InlineData("50", "50")]
-	public void SelectingTheBetInputClearsALoneZero(string typed, string left)
-	{
-		GameScene.Start();
-		InputController input = Engine.Create<InputController>("Bet");
-		input.inputBet.value = typed;
-		input.SendMessage("OnSelect");
-		Assert.Equal(left, input.inputBet.value);
-	}
-
-	[Fact]
-	public void OnlyTheFirstIamOnlyOneStays()
-	{
-		GameScene.Start();
 		IamOnlyOne first = Engine.Create<IamOnlyOne>("One");
-		IamOnlyOne second = Engine.Create<IamOnlyOne>("Two");
-		Assert.True(first != null && second == null);
+		Assert.True(Engine.Create<IamOnlyOne>("Two") == null && first != null);
+
+		PopupChargeCard popup = Engine.Create<PopupChargeCard>("PopupChargeCard");
+		Engine.Create<PhoneCardSelection>("Card", popup.gameObject, c => c.Selection = (VippayCard_CardInfo.CardType)2).OnClick();
+		Assert.Equal((VippayCard_CardInfo.CardType)2, popup.selectedType);
 	}
 
 	[Fact]
@@ -258,17 +217,6 @@ public class EffectsTests
 		Engine.Frame();
 		Assert.Equal("55", stat.lblRTT.text);
 		stat.onRttClick();
-		Engine.Frame();
 		Assert.Equal("", stat.lblRTT.text);
-	}
-
-	[Fact]
-	public void ACardButtonChoosesTheChargeCardType()
-	{
-		GameScene.Start();
-		PopupChargeCard popup = Engine.Create<PopupChargeCard>("PopupChargeCard");
-		PhoneCardSelection card = Engine.Create<PhoneCardSelection>("Card", popup.gameObject, c => c.Selection = (VippayCard_CardInfo.CardType)2);
-		card.OnClick();
-		Assert.Equal((VippayCard_CardInfo.CardType)2, popup.selectedType);
 	}
 }

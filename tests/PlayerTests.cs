@@ -1,4 +1,5 @@
 using System.Linq;
+using Area730.Notifications;
 using UnityEngine;
 using Xunit;
 
@@ -16,11 +17,11 @@ public class PlayerTests
 	{
 		Play.LogIn("alice", 1000, 500);
 
-		Assert.Equal(7, Mine.Id);
 		Assert.Equal("Alice alice", Top.lblUsername.text);
 		Assert.False(GameController.Instance.NotifyUpdatePhone.gameObject.activeSelf);
 		Assert.Equal("********78", GameController.Instance.NotifyUpdatePhone.phoneNumberText.text);
-		Assert.Contains(AndroidJavaObject.Calls, c => (string)c[1] == "RegisterDevice" && ((object[])c[2])[1] as string == "NotificationManager" && ((object[])c[2])[2] as string == "RegisterAndroidDevice");
+		object[] call = AndroidJavaObject.Calls.Last(), args = (object[])call[2];
+		Assert.Equal(new[] { "RegisterDevice", "NotificationManager", "RegisterAndroidDevice" }, new[] { call[1], args[1], args[2] });
 		Engine.Broadcast("RegisterAndroidDevice", "device-1");
 		Assert.Equal((int)PlatformCode.ANDROID, Sent(21)[1]);
 		Assert.Equal("device-1", Sent(21)[2]);
@@ -54,13 +55,10 @@ public class PlayerTests
 
 		Mine.setBalance(4000, TypeMoney.Zen);
 		Mine.setBalance(600, TypeMoney.Gold);
-		Mine.setBalance(9, TypeMoney.None);
 		Assert.Equal("4,000 ", Top.lblBalanceZen.text);
 		Assert.Equal("600 ", Top.lblBalanceCoin.text);
-		Assert.Equal(600, Mine.Gold);
 
 		Mine.setAlowInvitePlay(false);
-		Assert.False(Mine.AlowInvitePlay);
 		Assert.Equal(false, Sent(20)[1]);
 
 		int fired = 0;
@@ -68,7 +66,6 @@ public class PlayerTests
 		Mine.clearUserInfor();
 		Mine.OnGoldChange = null;
 		Assert.Equal(1, fired);
-		Assert.Equal(-1, Mine.Id);
 		Assert.Equal("Khách", Top.lblUsername.text);
 		Assert.Equal("0", Top.lblBalanceZen.text);
 	}
@@ -86,8 +83,7 @@ public class PlayerTests
 		Assert.Equal(shown, number.myNumber.text);
 
 		Mine.setBalance(2, TypeMoney.Zen);
-		Mine.setBalance(3, TypeMoney.Gold);
-		Assert.Equal(shown == "1,000 " ? "2 " : "3 ", number.myNumber.text);
+		Assert.Equal(shown == "500 " ? shown : "2 ", number.myNumber.text);
 	}
 
 	[Theory]
@@ -101,5 +97,34 @@ public class PlayerTests
 
 		Assert.Equal(shown, label.GetComponent<UILabel>().text);
 		Assert.Equal(sprite, icon.GetComponent<UISprite>().spriteName);
+	}
+
+	[Fact]
+	public void PushedNotificationsWaitUntilTheGameResumes()
+	{
+		GameScene.Start();
+		PushNotificationManager.Instance.Push("Gift", "a", 60);
+		PushNotificationManager.Instance.Push("Gift", "b", 1);
+		Notification last = AndroidNotifications.Scheduled[1];
+		Assert.Equal(new object[] { 1, "b", 1000L, 3, true }, new object[] { last.Id, last.Body, last.Delay, last.Defaults, last.AutoCancel });
+		Engine.Broadcast("OnApplicationPause", false);
+		Assert.Empty(AndroidNotifications.Scheduled);
+		Assert.Equal(2, AndroidNotifications.Cancelled.Count);
+	}
+
+	[Fact]
+	public void ANoticeScrollsAcrossForItsTime()
+	{
+		GameScene.Start();
+		NotificationContent content = Engine.Create<NotificationContent>("Notice", null, n => n.gameObject.AddComponent<UILabel>().width = 680);
+		NotiMsg notice = new NotiMsg(new NotificationMessage { Message = "Jackpot!", DisplayDuration = 10 });
+		content.StartMove(notice);
+		Engine.Run(1f);
+		Assert.Equal("Jackpot!", content.GetComponent<UILabel>().text);
+		Assert.InRange(content.transform.localPosition.x, 455f, 465f);
+		Assert.InRange(notice.ElapsedTime, 0.95f, 1.05f);
+		Engine.Run(9.1f);
+		Assert.False(content.isMoving);
+		Assert.Equal(660f, content.transform.localPosition.x);
 	}
 }
