@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -76,7 +77,8 @@ public static class GameScene
 		Engine.Create<SoundController>("SoundController");
 		Engine.Create<NetworkController>("NetworkController");
 		Engine.Create<NetworkManager>("NetworkManager");
-		Engine.Create<MiniGameManager>("MiniGameManager");
+		Engine.Create<MiniGameManager>("MiniGameManager", null, m => SlotMachineUI(m.SlotMachineBoard));
+		Engine.Create<GeneralBoardController>("GeneralBoardController");
 		Engine.Create<PushNotificationManager>("PushNotificationManager");
 		Engine.Create<NotificationManager>("NotificationManager");
 		Engine.Create<GameController>("GameController", null, gc =>
@@ -111,5 +113,42 @@ public static class GameScene
 		foreach (PopupBase popup in UnityEngine.Object.FindObjectsOfType<PopupBase>())
 			text += "  Popup " + popup.GetType().Name + ": " + string.Join(" | ", popup.GetComponentsInChildren<UILabel>().Select(l => l.text)) + "\n";
 		return text;
+	}
+
+	/// <summary>
+	/// The slot machine's parts that its fields alone do not give: the panel and the widgets that
+	/// it finds on its own objects, the auto-play choices, the bonus board with its boxes, the
+	/// templates it copies (reel tile, history row, "+money" text, ranking row), the lever's tween
+	/// and its side panels, closed.
+	/// </summary>
+	static void SlotMachineUI(SlotMachine s)
+	{
+		s.gameObject.AddComponent<UIPanel>();
+		s.listLine = new List<Line>();
+		s.listItemHistory = new List<itemHistory>();
+		s.btSpin.gameObject.AddComponent<UILabel>();
+		s.lanesLabel.gameObject.AddComponent<UIInput>();
+		s.lanesLabel.gameObject.AddComponent<BoxCollider>();
+		s.sprTypeMoney.gameObject.AddComponent<UIButton>();
+		foreach (UIButton button in new[] { s.btPlusLine, s.btMinusLine, s.btPlusBet, s.btMinusBet })
+			button.gameObject.AddComponent<UIToggle>();
+		s.btSelectAutos = new[] { "Auto25", "Auto50", "Auto100", "Auto200", "AutoBonus" }
+			.Select(name => Engine.Create<UIToggle>(name, s.gameObject).gameObject.AddComponent<UIButton>()).ToArray();
+		UnityEngine.Object.Destroy(s.objMiniSlotMachine);
+		s.objMiniSlotMachine = Engine.Create<MiniSlotMachineManager>("MiniSlotMachine", s.gameObject, m =>
+			m.boxes = Enumerable.Range(0, 9).Select(i => Engine.Create<UILabel>("box" + i, m.gameObject)).ToArray()).gameObject;
+		UISprite symbol = Engine.Create<UISprite>("Tile", Prefabs);
+		Tile tile = symbol.gameObject.AddComponent<Tile>();
+		tile.sprite = symbol;
+		tile.choice = new GameObject("choice");
+		tile.choice.transform.SetParent(tile.transform);
+		s.cellItemPrefab = tile.gameObject;
+		s.itemHistory = Engine.Create<itemHistory>("itemHistory", Prefabs, row => row.gameObject.AddComponent<UISprite>()).gameObject;
+		s.historyJackPot.itemJackPot = s.itemHistory;
+		s.itemPlusMoney = Engine.Create<UILabel>("textPlusMoney", Prefabs).gameObject;
+		s.slotRanking.itemRank = Engine.Create<RankingItem>("RankingItem", Prefabs).gameObject;
+		s.dragBtRoll.gameObject.AddComponent<TweenPosition>().enabled = false;
+		foreach (GameObject panel in new[] { s.history, s.slotRanking.gameObject, s.historyJackPot.gameObject })
+			panel.SetActive(false);
 	}
 }

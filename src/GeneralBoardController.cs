@@ -12,8 +12,14 @@ public class GeneralBoardController : MonoBehaviour
         instance = this;
     }
 
+    /// <summary>
+    /// Only the slot machine keeps a jackpot history; its panel asks for the records as it opens.
+    /// </summary>
     public void OnJackPotMiniGameClick(GameCode code)
     {
-        throw new System.NotImplementedException("Slot machine");
+        if (code == GameCode.SLOT_MACHINE)
+        {
+            SlotMachine.Instance.historyJackPot.gameObject.SetActive(true);
+        }
     }
 }

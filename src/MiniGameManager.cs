@@ -21,6 +21,9 @@ public class MiniGameManager : MonoBehaviour
 	{
 		Instance = this;
 		SlotMachineBoard.Code = (int)GameCode.SLOT_MACHINE;
+		// The lobby opens only enabled games; the others give "in development".
+		TaiXiuBoard.Enable = true;
+		SlotMachineBoard.Enable = true;
 	}
 
 	/// <summary>
@@ -62,6 +65,8 @@ public class MiniGameManager : MonoBehaviour
 	public void ShowGameBoard(GameCode code)
 	{
 		MonoBehaviour board = (MonoBehaviour)Games[(int)code];
+		// Back on screen, also a board that a close moved off screen while it kept playing.
+		board.transform.localPosition = Vector3.zero;
 		board.gameObject.SetActive(true);
 	}
 

@@ -255,6 +255,8 @@ public class SlotMachine : MonoBehaviour, IGame
                 reset();
                 onJoinSlotMachine(operationResponse);
                 gameObject.transform.localScale = Vector3.one;
+                // Back from a close during auto-play, which hid the win lines' camera.
+                cameraEffectLine.gameObject.SetActive(true);
                 // Show game
                 MiniGameManager.Instance.ShowGameBoard((GameCode)Code);
                 PopupLoading.Hide();
@@ -1071,6 +1073,26 @@ public class SlotMachine : MonoBehaviour, IGame
     public void ShowJpHistory()
     {
         GeneralBoardController.instance.OnJackPotMiniGameClick(GameCode.SLOT_MACHINE);
+    }
+
+    /// <summary>
+    /// Asks for the spin history (512); its reply fills and opens the history panel.
+    /// </summary>
+    public void btHistory()
+    {
+        RequestPanel(512);
+    }
+
+    /// <summary>
+    /// Asks for a panel's list (512 history, 513 ranking, 514 jackpot history); the reply hides the
+    /// loading popup.
+    /// </summary>
+    public void RequestPanel(int subOperationCode)
+    {
+        PopupLoading.Show(true);
+        MiniGameManager.SendMessage(new Dictionary<byte, object> {
+                { (byte)102, Code },
+                { (byte)103, subOperationCode } });
     }
 
     #region Die

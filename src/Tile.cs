@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -19,9 +20,20 @@ public class Tile : MonoBehaviour
         sprite.spriteName = "slot_symbol_" + type;
     }
 
+    /// <summary>
+    /// Lights the tile for duration seconds, so the winning lines flash one after another.
+    /// </summary>
     public void ShowChoice(float duration)
     {
         choice.SetActive(true);
+        StopAllCoroutines();
+        StartCoroutine(HideChoice(duration));
+    }
+
+    IEnumerator HideChoice(float duration)
+    {
+        yield return new WaitForSeconds(duration);
+        choice.SetActive(false);
     }
 
     public void UnSetChoice()
