@@ -265,12 +265,15 @@ public class SlotMachineTests
 	}
 
 	[Fact]
-	public void ErrorsShowTheirMessageAndEndTheSpin()
+	public void ErrorsShowTheirMessageAnd601Or501EndTheSpin()
 	{
 		Join();
 		Slot.Roll();
 		Play.Answer(Play.MiniReply(SLOT, 0, 1, "Lỗi máy chủ"));
 		Assert.Equal("Lỗi máy chủ", Toast);
+		Play.Answer(Play.MiniReply(SLOT, 601));
+		Assert.False(Slot.isRolling);
+		Slot.Roll();
 		Play.Answer(Play.MiniReply(SLOT, 501, 1, "Phiên đã đóng"));
 		Assert.Equal("Phiên đã đóng", Toast);
 		Assert.False(Slot.isRolling || SlotMachine.locked);
