@@ -131,7 +131,7 @@ public class AppUtils : MonoBehaviour
 		}
 
 
-		double num = Math.Abs(number);
+		double num = number;
 		string[] units = new[] {"", "K", "M", "B", "T"};
 		var isNegative = false;
 		if (number < 0)

@@ -156,8 +156,6 @@ namespace UnityEngine
 					continue;
 				Step(co);
 			}
-			foreach (Coroutine co in coroutines)
-				co.ranThisFrame = false;
 		}
 
 		// Runs a coroutine up to its next yield.

@@ -35,6 +35,10 @@ namespace UnityEngine
 			keysDown.Clear();
 			keysDown.UnionWith(keysNext);
 			keysNext.Clear();
+			// A coroutine resumes once a frame; one started since the last frame runs in this one.
+			foreach (MonoBehaviour mb in Behaviours())
+				foreach (Coroutine co in mb.coroutines)
+					co.ranThisFrame = false;
 			List<Action> actions = later;
 			later = new List<Action>();
 			foreach (Action action in actions)
