@@ -8,13 +8,11 @@ public class BoardItem : MonoBehaviour
     public UILabel lblName;
     public UILabel lblBet;
     public UILabel lblPlayers;
-    public CBoard board;
 
     private EndCallback callback;
 
     public void init(CBoard board, EndCallback callback)
     {
-        this.board = board;
         this.callback = callback;
         lblName.text = board.Name;
         lblBet.text = AppUtils.FormatMoney(board.MoneyRequire);

@@ -67,12 +67,8 @@ public class MessageParser
 	/// </summary>
 	static void onLogin(OperationResponse response)
 	{
-		PopupLoading.Hide();
-		if (!(bool)response[1])
-		{
-			PopupToast.Show((string)response[2]);
+		if (!Accepted(response))
 			return;
-		}
 		Mine.init((int)response[3], (string)response[4], (string)response[5], (string)response[6], (long)response[7], (long)response[8],
 			(bool)response[9], (string)response[10], (string)response[11], (int)response[12]);
 		NotificationManager.RequestDeviceToken();
@@ -90,6 +86,18 @@ public class MessageParser
 			GameController.ListGames.Add(new CGame { Id = (GameCode)(int)game[0], Name = (string)game[1], Active = (bool)game[2], Sort = (int)game[3] });
 		}
 		GameController.Instance.setScreen(ScreenCode.LOBBY);
+	}
+
+	/// <summary>
+	/// A reply to a request that the server may refuse: key 1 tells whether it succeeded, key 2 the
+	/// refusal's message, shown as a toast. The loading popup hides either way.
+	/// </summary>
+	static bool Accepted(OperationResponse response)
+	{
+		PopupLoading.Hide();
+		if (!(bool)response[1])
+			PopupToast.Show((string)response[2]);
+		return (bool)response[1];
 	}
 
 	/// <summary>
@@ -127,12 +135,8 @@ public class MessageParser
 	/// </summary>
 	static void onJoinBoard(OperationResponse response)
 	{
-		PopupLoading.Hide();
-		if (!(bool)response[1])
-		{
-			PopupToast.Show((string)response[2]);
+		if (!Accepted(response))
 			return;
-		}
 		BaseBoardController board = new BaseBoardController { GameId = (GameCode)(int)response[3] };
 		foreach (object[] player in (object[])response[4])
 		{

@@ -6,14 +6,9 @@ public class NotiMsg : NotificationMessage
 {
     public float ElapsedTime;
 
-    public NotiMsg() { }
-
-    public NotiMsg(NotificationMessage notify) : base(notify) { }
-
     public float Time
     {
         get { return DisplayDuration; }
-        set { DisplayDuration = (int)value; }
     }
 
     public void SpendTime(float deltaTime)

@@ -14,6 +14,14 @@ public class PopupBase : MonoBehaviour
         PopupManager.instance.ShowPopup(this);
     }
 
+    /// <summary>
+    /// The popup that is open or was made, else a new one from the "Popups/" + name prefab.
+    /// </summary>
+    protected static T Get<T>(T instance, string name) where T : PopupBase
+    {
+        return instance != null ? instance : GameController.CreatePopup(name).GetComponent<T>();
+    }
+
     public virtual void Hide()
     {
         PopupManager.instance.HidePopup(this);

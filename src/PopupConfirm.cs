@@ -18,10 +18,7 @@ public class PopupConfirm : PopupBase
 
     public static void Show(string content, EndCallback okCallback, EndCallback cancelCallback = null, bool showCancel = true)
     {
-        if (instance == null)
-        {
-            instance = GameController.CreatePopup("PopupConfirm").GetComponent<PopupConfirm>();
-        }
+        instance = Get(instance, "PopupConfirm");
         // A new question cancels the self-close that an earlier WaitClose started.
         instance.StopAllCoroutines();
         instance.lblContent.text = content;

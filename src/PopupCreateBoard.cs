@@ -11,10 +11,7 @@ public class PopupCreateBoard : PopupBase
 
     public static void Show(bool flag)
     {
-        if (instance == null)
-        {
-            instance = GameController.CreatePopup("PopupCreateBoard").GetComponent<PopupCreateBoard>();
-        }
+        instance = Get(instance, "PopupCreateBoard");
         if (flag)
             instance.Show();
         else

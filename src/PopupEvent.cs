@@ -7,10 +7,7 @@ public class PopupEvent : PopupBase
 
     public static void Open()
     {
-        if (instance == null)
-        {
-            instance = GameController.CreatePopup("PopupEvent").GetComponent<PopupEvent>();
-        }
+        instance = Get(instance, "PopupEvent");
         instance.Show();
     }
 }

@@ -13,10 +13,7 @@ public class PopupGift : PopupBase
 
     public static void Show(bool flag)
     {
-        if (instance == null)
-        {
-            instance = GameController.CreatePopup("PopupGift").GetComponent<PopupGift>();
-        }
+        instance = Get(instance, "PopupGift");
         if (flag)
             instance.Show();
         else

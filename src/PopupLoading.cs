@@ -9,10 +9,7 @@ public class PopupLoading : PopupBase
 
     public static void Show(bool flag)
     {
-        if (instance == null)
-        {
-            instance = GameController.CreatePopup("PopupLoading").GetComponent<PopupLoading>();
-        }
+        instance = Get(instance, "PopupLoading");
         instance.showSpinner = flag;
         instance.Show();
     }

@@ -17,10 +17,7 @@ public class PopupToast : PopupBase
 
     public static void Show(string message)
     {
-        if (instance == null)
-        {
-            instance = GameController.CreatePopup("PopupToast").GetComponent<PopupToast>();
-        }
+        instance = Get(instance, "PopupToast");
         Debug.Log("Toast: " + message);
         instance.lblContent.text = message;
         instance.Show();

@@ -117,7 +117,7 @@ public class PlayerTests
 	{
 		GameScene.Start();
 		NotificationContent content = Engine.Create<NotificationContent>("Notice", null, n => n.gameObject.AddComponent<UILabel>().width = 680);
-		NotiMsg notice = new NotiMsg(new NotificationMessage { Message = "Jackpot!", DisplayDuration = 10 });
+		NotiMsg notice = new NotiMsg { Message = "Jackpot!", DisplayDuration = 10 };
 		content.StartMove(notice);
 		Engine.Run(1f);
 		Assert.Equal("Jackpot!", content.GetComponent<UILabel>().text);

@@ -52,7 +52,6 @@ namespace Area730.Notifications
 		// Pending notifications; cancelAll moves them to Cancelled.
 		public static List<Notification> Scheduled = new List<Notification>();
 		public static List<Notification> Cancelled = new List<Notification>();
-		public static int CancelAllCount;
 
 		public static void scheduleNotification(Notification notification)
 		{
@@ -62,7 +61,6 @@ namespace Area730.Notifications
 
 		public static void cancelAll()
 		{
-			CancelAllCount++;
 			Cancelled.AddRange(Scheduled);
 			Scheduled.Clear();
 		}

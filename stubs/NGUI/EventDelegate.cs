@@ -28,13 +28,6 @@ public class EventDelegate
 		return del;
 	}
 
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-	{
-		EventDelegate del = new EventDelegate(callback);
-		list.Add(del);
-		return del;
-	}
-
 	// Runs every delegate of the list (a copy, so a callback may change the list).
 	public static void Execute(List<EventDelegate> list)
 	{

@@ -7,15 +7,7 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	public Comparison<Transform> onCustomSort;
 
 	public void Reposition()
@@ -28,10 +20,7 @@ public class UIGrid : MonoBehaviour
 			list = list.OrderBy(t => t, Comparer<Transform>.Create(onCustomSort)).ToList();
 		for (int i = 0; i < list.Count; i++)
 		{
-			float z = list[i].localPosition.z;
-			list[i].localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(i * cellWidth, 0f, z)
-				: new Vector3(0f, -i * cellHeight, z);
+			list[i].localPosition = new Vector3(i * cellWidth, 0f, list[i].localPosition.z);
 		}
 	}
 }

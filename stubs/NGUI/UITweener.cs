@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UITweener (the UI kit is not available here): while enabled, each frame
-// moves tweenFactor from 0 to 1 over duration and applies the value; at 1 it disables itself.
+// moves its factor from 0 to 1 over duration and applies the value; at 1 it disables itself.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -7,12 +7,6 @@ public abstract class UITweener : MonoBehaviour
 	public float duration = 1f;
 
 	float factor;
-
-	public float tweenFactor
-	{
-		get { return factor; }
-		set { factor = Mathf.Clamp01(value); }
-	}
 
 	// Applies the tweened value at factor f (0 = from, 1 = to).
 	protected abstract void OnUpdate(float f);
@@ -24,7 +18,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		tweenFactor = duration > 0f ? factor + Time.deltaTime / duration : 1f;
+		factor = duration > 0f ? Mathf.Clamp01(factor + Time.deltaTime / duration) : 1f;
 		Sample(factor);
 		if (factor >= 1f)
 			enabled = false;

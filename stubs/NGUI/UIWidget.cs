@@ -8,7 +8,6 @@ public class UIWidget : MonoBehaviour
 
 	public int width { get; set; } = 100;
 
-	public int height { get; set; } = 100;
 
 	// Nothing to fit here: the size stays what was set.
 	public virtual void MakePixelPerfect()

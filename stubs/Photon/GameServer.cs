@@ -1,6 +1,5 @@
 // Stand-in for the game's own Photon server (it is not rebuilt here): listens in this process, keeps every
 // operation it receives and answers only what a run or a test tells it to.
-using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using UnityEngine;
@@ -23,18 +22,13 @@ public class GameServer
 		get { return Address + ":" + Port; }
 	}
 
-	public bool HasClient
+	bool HasClient
 	{
 		get { return PhotonNetwork.server == this; }
 	}
 
 	public void Start()
 	{
-		GameServer other;
-		if (PhotonNetwork.listening.TryGetValue(Key, out other) && other != this)
-		{
-			throw new InvalidOperationException("A GameServer already listens at " + Key);
-		}
 		PhotonNetwork.listening[Key] = this;
 		Debug.Log("GameServer listening at " + Key);
 	}
@@ -43,11 +37,7 @@ public class GameServer
 	public void Stop()
 	{
 		Drop();
-		GameServer current;
-		if (PhotonNetwork.listening.TryGetValue(Key, out current) && current == this)
-		{
-			PhotonNetwork.listening.Remove(Key);
-		}
+		PhotonNetwork.listening.Remove(Key);
 	}
 
 	// The client receives it on the next frame (OnOperationResponse).

@@ -12,8 +12,6 @@ namespace ExitGames.Client.Photon
 	public class OperationResponse
 	{
 		public byte OperationCode;
-		public short ReturnCode;
-		public string DebugMessage;
 		public Dictionary<byte, object> Parameters = new Dictionary<byte, object>();
 
 		// A missing key gives null, as Photon's does.

@@ -62,7 +62,6 @@ public static class PhotonNetwork
 	public static NetworkingPeer networkingPeer = new NetworkingPeer();
 	public static AuthenticationValues AuthValues { get; set; }
 	public static bool automaticallySyncScene { get; set; }
-	public static ConnectionProtocol Protocol { get; private set; }
 	public static Room room { get; private set; }
 
 	// The server this client is connected to, null when disconnected.
@@ -78,7 +77,6 @@ public static class PhotonNetwork
 
 	public static void SwitchToProtocol(ConnectionProtocol cp)
 	{
-		Protocol = cp;
 	}
 
 	public static bool ConnectToMaster(string masterServerAddress, int port, string appID, string gameVersion)
@@ -134,12 +132,7 @@ public static class PhotonNetwork
 		}
 	}
 
-	static PhotonNetwork()
-	{
-		Engine.OnReset += Reset;
-	}
-
-	// Engine.Reset clears the connection, the room and the servers listening.
+	// Clears the connection, the room and the servers listening (the host calls it between runs).
 	public static void Reset()
 	{
 		server = null;

@@ -12,10 +12,5 @@ namespace SimpleJSON
 		internal JSONArray(JsonArray arr) : base(arr)
 		{
 		}
-
-		public void Add(JSONNode aItem)
-		{
-			this[-1] = aItem;
-		}
 	}
 }

@@ -54,20 +54,6 @@ namespace SimpleJSON
 				}
 				return Wrap(null);
 			}
-			set
-			{
-				if (node is JsonArray arr)
-				{
-					if (aIndex >= 0 && aIndex < arr.Count)
-					{
-						arr[aIndex] = Detach(value);
-					}
-					else
-					{
-						arr.Add(Detach(value));
-					}
-				}
-			}
 		}
 
 		public int Count

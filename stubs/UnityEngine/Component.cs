@@ -49,8 +49,6 @@ namespace UnityEngine
 					mb.Call(value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public sealed class Coroutine
@@ -128,13 +126,6 @@ namespace UnityEngine
 				return;
 			routine.done = true;
 			coroutines.Remove(routine);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine co in coroutines.ToArray())
-				if (co.stack.Count > 0 && co.stack.ToArray()[co.stack.Count - 1] == routine)
-					StopCoroutine(co);
 		}
 
 		public void StopAllCoroutines()
@@ -222,14 +213,6 @@ namespace UnityEngine
 		{
 			get { return parentValue == null ? localPosition : parentValue.position + localPosition; }
 			set { localPosition = parentValue == null ? value : value - parentValue.position; }
-		}
-
-		public Transform Find(string childName)
-		{
-			foreach (Transform child in children)
-				if (child.name == childName)
-					return child;
-			return null;
 		}
 	}
 }

@@ -17,10 +17,8 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> keysNext = new HashSet<KeyCode>();
 
 		public static Action SceneBuilder;
-		public static Action OnReset;
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static bool QuitRequested;
-		public static int FrameCount { get; private set; }
 
 		public static void Later(Action action)
 		{
@@ -31,7 +29,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			FrameCount++;
 			keysDown.Clear();
 			keysDown.UnionWith(keysNext);
 			keysNext.Clear();
@@ -123,11 +120,8 @@ namespace UnityEngine
 			QuitRequested = false;
 			Time.time = 0;
 			Time.deltaTime = 0;
-			FrameCount = 0;
 			SceneBuilder = null;
 			AndroidJavaObject.Calls.Clear();
-			if (OnReset != null)
-				OnReset();
 		}
 
 		// Creates an object with T and fills T's null public fields of a Component or GameObject

@@ -106,15 +106,10 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component
 		{
-			return (T)AddComponent(typeof(T));
-		}
-
-		public Component AddComponent(Type type)
-		{
-			Component comp = AttachNew(type);
+			Component comp = AttachNew(typeof(T));
 			if (activeInHierarchy && comp is MonoBehaviour mb)
 				mb.Wake();
-			return comp;
+			return (T)comp;
 		}
 
 		internal void RemoveComponent(Component comp)
@@ -156,11 +151,6 @@ namespace UnityEngine
 				if (comp is T t)
 					return t;
 			return default(T);
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return components.FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public T[] GetComponents<T>()

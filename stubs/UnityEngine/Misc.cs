@@ -16,10 +16,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool Quiet;
-
-		public static void Log(object message) { if (!Quiet) Console.WriteLine(message); }
-		public static void LogWarning(object message) { if (!Quiet) Console.WriteLine("Warning: " + message); }
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 	}
@@ -63,9 +61,7 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public class TextAsset : Object
@@ -108,7 +104,6 @@ namespace UnityEngine
 		static readonly System.Random random = new System.Random();
 
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
 	public static class Mathf

@@ -45,11 +45,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original is Component c ? c.gameObject : original as GameObject;
-			GameObject copy = Cloner.Clone(source, null);
-			if (original is Component)
-				return (T)(object)copy.GetComponents<Component>()[source.components.IndexOf((Component)(object)original)];
-			return (T)(object)copy;
+			return Instantiate(original, null);
 		}
 
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
