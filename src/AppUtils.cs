@@ -131,7 +131,6 @@ public class AppUtils : MonoBehaviour
 		}
 
 
-		double num = number;
 		string[] units = new[] {"", "K", "M", "B", "T"};
 		var isNegative = false;
 		if (number < 0)
@@ -139,6 +138,7 @@ public class AppUtils : MonoBehaviour
 			isNegative = true;
 			number = Math.Abs(number);
 		}
+		double num = number;
 		int i;
 		// The value is divided by 1000 while it is at least 1000, up to T, for example 1234567
 		// gives "1M" because Format prints no decimals and rounds.

@@ -69,6 +69,8 @@ public class MessageParser
 	{
 		if (!Accepted(response))
 			return;
+		// Logged in again: a later outage gets all its reconnect tries.
+		NetworkController.Instance.CountReconnect = 0;
 		Mine.init((int)response[3], (string)response[4], (string)response[5], (string)response[6], (long)response[7], (long)response[8],
 			(bool)response[9], (string)response[10], (string)response[11], (int)response[12]);
 		NotificationManager.RequestDeviceToken();
@@ -79,6 +81,12 @@ public class MessageParser
 		{
 			PlayerPrefs.SetString("Username", Mine.Name);
 			PlayerPrefs.SetString("Password", Mine.Password);
+		}
+		else if (GameController.LoginType == LoginType.NORMAL)
+		{
+			// Not saved: an earlier account's name and password are forgotten as well.
+			PlayerPrefs.DeleteKey("Username");
+			PlayerPrefs.DeleteKey("Password");
 		}
 		GameController.ListGames = new List<CGame>();
 		foreach (object[] game in (object[])response[13])
@@ -153,7 +161,12 @@ public class MessageParser
 	static void onMailCount(OperationResponse response)
 	{
 		GameController.Instance.CountMail = (int)response[1];
-		if (GameController.CurrentScreen == ScreenCode.LOBBY)
+		if (GameController.CurrentScreen != ScreenCode.LOBBY)
+			return;
+		// As setScreen does, the mark shows only unread mail.
+		if (GameController.Instance.CountMail > 0)
 			GameController.Instance.PanelGeneral.showMark(GameController.Instance.CountMail);
+		else
+			GameController.Instance.PanelGeneral.MarkNewMail.gameObject.SetActive(false);
 	}
 }

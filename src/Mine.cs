@@ -56,9 +56,8 @@ public class Mine
 	public static Texture2D AvatarTexture{ get; set;}
 
 	/// <summary>
-	/// Needs GameController.Instance and its PanelTop to exist. The balances are stored here and
-	/// their change events fire, but the balance labels are left as they are; setBalance writes
-	/// those labels.
+	/// Needs GameController.Instance and its PanelTop to exist. The balances are stored here,
+	/// their change events fire, and the balance labels are written as setBalance writes them.
 	/// </summary>
 	public static void init(int id, string user_name, string display_name, string phoneNumber, long zen, long coin, 
 	                 bool alow_invite_play, string status_text, string register_time, int level)
@@ -75,6 +74,8 @@ public class Mine
         PhoneNumber = phoneNumber;
 
 		GameController.Instance.PanelTop.lblUsername.text =  AppUtils.formatUsername(display_name);
+		GameController.Instance.PanelTop.lblBalanceZen.text = AppUtils.FormatMoney (Zen);
+		GameController.Instance.PanelTop.lblBalanceCoin.text = AppUtils.FormatMoney (Gold);
         GameController.Instance.OnUpdatePhoneNumber();
     }
 

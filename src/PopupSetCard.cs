@@ -158,12 +158,9 @@ public class PopupSetCard : MonoBehaviour {
 
 	public void OnClickDeleteAll()
 	{
-		// This clears the card data and empties the rows but keeps ScheduleAddedCard, so a later
-		// delete finds no entry and shows "cannot_act".
-		ListDetail.Clear ();
-		foreach (DetailItem item in ListItems) {
-			item.deleteAllCard ();
-		}
+		// This clears the card data, the rows and ScheduleAddedCard, so nothing is left to undo.
+		clearAllChooseCard ();
+		ScheduleAddedCard.Clear ();
 	}
 
 	public void OnClickClose()

@@ -98,12 +98,15 @@ public class SlotMachine : MonoBehaviour, IGame
 
     private int highlightCounter = 0;
     bool isHighlight = false;
+    // The panel's depth in the scene, which onBackClick's -100 hides behind the mini-game list.
+    private int panelDepth;
 
     void Awake()
     {
         Instance = this;
         gameObject.SetActive(false);
         slotMachinePanel = gameObject.GetComponent<UIPanel>();
+        panelDepth = slotMachinePanel.depth;
     }
 
     /// <summary>
@@ -257,6 +260,8 @@ public class SlotMachine : MonoBehaviour, IGame
                 gameObject.transform.localScale = Vector3.one;
                 // Back from a close during auto-play, which hid the win lines' camera.
                 cameraEffectLine.gameObject.SetActive(true);
+                // Back in front of the mini-game list after onBackClick.
+                slotMachinePanel.depth = panelDepth;
                 // Show game
                 MiniGameManager.Instance.ShowGameBoard((GameCode)Code);
                 PopupLoading.Hide();

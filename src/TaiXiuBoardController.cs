@@ -458,18 +458,18 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
 
     /// <summary>
     /// The index refers to a position in the cached history of that currency; a negative or
-    /// out-of-range index shows nothing. The detail panel opens before the bounds check.
+    /// out-of-range index shows nothing.
     /// </summary>
     public void ShowPhienHistoryByIndex(TypeMoney money,int index)
     {
         if (index < 0)
             return;
-        TaiXiuManager.Instance.chiTietPhien.Show(true);
         object[] array = money == TypeMoney.Gold ? goldHistorys : zenHistorys;
 
         if (array == null || (array != null && (array.Length <= index)))
             return;
 
+        TaiXiuManager.Instance.chiTietPhien.Show(true);
         object[] tmpPhienDt = (object[])array[index];
         TaiXiuManager.Instance.chiTietPhien.ShowData(tmpPhienDt, index);
 

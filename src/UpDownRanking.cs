@@ -35,8 +35,8 @@ public class UpDownRanking : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The currency in the response picks which cache is filled, so a reply for the tab not on
-	/// screen still replaces the current rows.
+	/// The currency in the response picks which cache is filled; its rows are drawn only when its
+	/// tab is the one on screen (the disabled one).
 	/// </summary>
 	public void GotResponse(ResponseBase response)
 	{
@@ -44,10 +44,12 @@ public class UpDownRanking : MonoBehaviour
 		TypeMoney moneyType = (TypeMoney)response.Data["moneyType"].AsInt;
 		if(moneyType == TypeMoney.Zen) {
 			topZenCache = response.Data["data"].AsArray;
-			fetchData(topZenCache);
+			if (!TabZen.isEnabled)
+				fetchData(topZenCache);
 		} else {
 			topGoldCache = response.Data["data"].AsArray;
-			fetchData(topGoldCache);
+			if (!TabGold.isEnabled)
+				fetchData(topGoldCache);
 		}
 	}
 

@@ -14,6 +14,7 @@ public class FormattingTests
 		Assert.Equal("1,234,567 ", AppUtils.FormatMoney(1234567, false));
 		Assert.Equal("0 ", AppUtils.FormatMoneyCompress(0));
 		Assert.Equal("1M Xu", AppUtils.FormatMoneyCompress(1234567, "Xu"));
+		Assert.Equal("-3M ", AppUtils.FormatMoneyCompress(-2600000));
 		Assert.Equal("1,235", AppUtils.Format(1234.5));
 		Assert.Equal("5B", AppUtils.FormatT(5000000000));
 	}

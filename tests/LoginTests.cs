@@ -49,6 +49,24 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void AnUntickedLoginForgetsTheAccountSavedBefore()
+	{
+		GameScene.Start(() => { PlayerPrefs.SetString("Username", "user1"); PlayerPrefs.SetString("Password", "pw1"); });
+		Engine.Run(0.1f);
+		Panel.inputUsername.value = "user2";
+		Panel.inputPassword.value = "pw2";
+		Panel.onLoginClick();
+		Engine.Run(0.3f);
+		Play.Answer(Play.LoginReply("user2"));
+		Assert.False(PlayerPrefs.HasKey("Password"));
+
+		// The next start replays the last login without user1's name or password.
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Main");
+		Engine.Run(0.5f);
+		Assert.DoesNotContain(GameScene.Server.Received, op => op.Value.ContainsValue("user1") || op.Value.ContainsValue("pw1"));
+	}
+
+	[Fact]
 	public void ARefusedLoginShowsItsMessageAndStaysOnTheLoginScreen()
 	{
 		GameScene.Start();
@@ -87,6 +105,7 @@ public class LoginTests
 		Panel.onLoginFacebookClick();
 		Engine.Run(0.3f);
 		Assert.Equal("Đăng nhập facebook thất bại", Toast());
+		Assert.False(PopupLoading.instance.gameObject.activeSelf);
 		Assert.Empty(GameScene.Server.Received);
 
 		FB.SignIn("fb-42", "token-42");
@@ -135,6 +154,10 @@ public class LoginTests
 		Assert.Equal(1, NetworkController.Instance.CountReconnect);
 		Assert.Equal(2, GameScene.Server.Received.Count);
 		Assert.Equal(new object[] { "alice", "secret" }, new[] { LastSent()[2], LastSent()[5] });
+
+		// Logged in again, so the next outage gets all its tries.
+		Play.Answer(Play.LoginReply("alice"));
+		Assert.Equal(0, NetworkController.Instance.CountReconnect);
 	}
 
 	[Fact]

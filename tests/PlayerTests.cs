@@ -32,10 +32,11 @@ public class PlayerTests
 
 	[Theory]
 	[InlineData(7, "2,000 ", "3,000 ", 1)]
-	[InlineData(8, "", "", 0)]
+	[InlineData(8, "7,350,000 ", "42,800 ", 0)]
 	public void TheBalanceNoticeOnlyCountsForMe(int userId, string zen, string gold, int events)
 	{
-		Play.LogIn();
+		// The login writes the balances; another user's notice leaves them.
+		Play.LogIn("alice", 7350000, 42800);
 		int fired = 0;
 		Mine.OnZenChange += () => fired++;
 		Play.Answer(Play.Reply(22, 1, userId, 2, 2000L, 3, 3000L));

@@ -67,8 +67,16 @@ public class SetCardTests
 		Assert.Equal(new[] { "ann:3Bich", "ben:" }, Rows());
 		Assert.Empty(p.ListDetail.Single(d => d.UserName == "ben").ListCard);
 		p.OnClickDeleteAll();
-		Assert.Equal(new[] { "ann:", "ben:" }, Rows());
+		Assert.Empty(Rows());
 		Assert.Empty(p.ListDetail);
+
+		// Nothing left to undo: one row per player again, and no delete throws.
+		Give("ann", "2", "Co");
+		Assert.Equal(new[] { "ann:2Co" }, Rows());
+		p.OnClickDelete();
+		p.OnClickDelete();
+		p.OnClickDelete();
+		Assert.Equal(new[] { "ann:" }, Rows());
 	}
 
 	[Fact]

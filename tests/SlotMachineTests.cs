@@ -317,13 +317,18 @@ public class SlotMachineTests
 		Assert.Equal(2, Rolls);
 
 		OpenFromLobby();
-		Play.Answer(Play.MiniReply(SLOT, 301, 1, TypeMoney.Gold, 2, false, 3, 7L, 4, 0, 5, 9000L, 6, 5000L, 7, 2000L, 8, 99000L, 24, 0, 25, 10));
+		OperationResponse join = Play.MiniReply(SLOT, 301, 1, TypeMoney.Gold, 2, false, 3, 7L, 4, 0, 5, 9000L, 6, 5000L, 7, 2000L, 8, 99000L, 24, 0, 25, 10);
+		Play.Answer(join);
 		Assert.Equal(Vector3.zero, Slot.transform.localPosition);
 		Assert.True(Slot.cameraEffectLine.gameObject.activeSelf);
-		Slot.btCloseSlotMachine();
-		Assert.False(Slot.gameObject.activeSelf);
 
+		// Back behind the mini-game list, then joined again from it: in front once more.
+		int depth = Slot.slotMachinePanel.depth;
 		Slot.onBackClick();
 		Assert.Equal(ScreenCode.LIST_MINI_GAMES, GameController.CurrentScreen);
+		Play.Answer(join);
+		Assert.Equal(depth, Slot.slotMachinePanel.depth);
+		Slot.btCloseSlotMachine();
+		Assert.False(Slot.gameObject.activeSelf);
 	}
 }

@@ -165,12 +165,10 @@ public class TaiXiuTests
 		Assert.Equal("bob", detail.gridTai.GetComponentInChildren<ItemChiTietPhien>().userName.text);
 		Assert.Equal(M(200), detail.gridXiu.GetComponentInChildren<ItemChiTietPhien>().datTien.text);
 
-		// Out of range: the panel opens and keeps what it showed; a negative index does nothing.
+		// Out of range or negative: nothing opens.
 		detail.Show(false);
 		TaiXiuBoardController.Instance.ShowPhienHistoryByIndex(TypeMoney.Zen, 2);
-		Assert.True(detail.gameObject.activeSelf);
-		Assert.Equal(Localization.Get("phien_") + "6", detail.lblPhien.text);
-		detail.Show(false);
+		Assert.False(detail.gameObject.activeSelf);
 		TaiXiuBoardController.Instance.ShowPhienHistoryByPhienId(TypeMoney.Zen, 99);
 		Assert.False(detail.gameObject.activeSelf);
 	}

@@ -53,19 +53,20 @@ public class UpDownTests
 	}
 
 	[Fact]
-	public void AReplyForTheTabNotOnScreenIsKeptAndShown()
+	public void AReplyIsCachedButDrawnOnlyUnderItsOwnTab()
 	{
 		Play.LogIn();
 		GameScene.Ranking.show(0);
 		GameScene.Ranking.TabGoldClick();
-		Reply(2, "bob", "carol");
-		// As GotResponse's comment says, the Zen rows replace what the Gold tab shows.
-		Assert.Equal(2, Rows().Length);
-		Reply(1, "dave");
-		int sent = GameScene.Server.Received.Count;
 		GameScene.Ranking.TabZenClick();
+		Reply(1, "dave");
+		Assert.Empty(Rows());
+		Reply(2, "bob", "carol");
+		Assert.Equal(2, Rows().Length);
+		int sent = GameScene.Server.Received.Count;
+		GameScene.Ranking.TabGoldClick();
 		Assert.Equal(sent, GameScene.Server.Received.Count);
-		Assert.Equal("2 carol " + AppUtils.FormatMoney(2000), Rows()[1]);
+		Assert.Equal(new[] { "1 dave " + AppUtils.FormatMoney(1000) }, Rows());
 	}
 
 	[Fact]
