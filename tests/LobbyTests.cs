@@ -276,13 +276,11 @@ public class LobbyTests
 		Assert.Equal("3", lobby.MarkNewMail.GetComponentInChildren<UILabel>().text);
 		lobby.hideMark();
 		Assert.Equal(0, Gc.CountMail);
-		Play.Answer(Play.Reply(14, 1, 0));   // nothing unread: no mark
-		Assert.False(lobby.MarkNewMail.gameObject.activeSelf);
 		lobby.onOpenPnMG();
 		Play.Answer(Play.Reply(14, 1, 2));   // away from the lobby: shown when it opens
 		lobby.onClosePnMG();
 		Assert.Equal("2", lobby.MarkNewMail.GetComponentInChildren<UILabel>().text);
-		Play.Answer(Play.Reply(14, 1, 0));
+		Play.Answer(Play.Reply(14, 1, 0));   // nothing unread: no mark
 		Assert.False(lobby.MarkNewMail.gameObject.activeSelf);
 
 		Play.Answer(Play.Reply(15, 1, true));
