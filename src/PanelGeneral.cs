@@ -175,7 +175,7 @@ public class PanelGeneral : MonoBehaviour
     /// </summary>
     public void hideMark() {
         GameController.Instance.CountMail = 0;
-        MarkNewMail.GetComponentInChildren<UILabel>().text = "0";
+        MarkNewMail.GetComponentInChildren<UILabel>(true).text = "0";
         MarkNewMail.gameObject.SetActive(false);
     }
 

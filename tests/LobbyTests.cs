@@ -282,6 +282,9 @@ public class LobbyTests
 		Assert.Equal("2", lobby.MarkNewMail.GetComponentInChildren<UILabel>().text);
 		Play.Answer(Play.Reply(14, 1, 0));   // nothing unread: no mark
 		Assert.False(lobby.MarkNewMail.gameObject.activeSelf);
+		lobby.hideMark();                     // marking read with the mark already hidden
+		Assert.Equal(0, Gc.CountMail);
+		Assert.Equal("0", lobby.MarkNewMail.GetComponentInChildren<UILabel>(true).text);
 
 		Play.Answer(Play.Reply(15, 1, true));
 		Assert.True(lobby.LightEffect.activeSelf);
