@@ -43,8 +43,7 @@ public class CCreateBoardSlider : MonoBehaviour
 
         Value = data[0];
         Step = 0;
-        float value = 1f / (float)data.Count;
-        Slider.value = value;
+        Slider.value = 0f;
 		Slider.ForceUpdate();
 
 		onSliderChange();

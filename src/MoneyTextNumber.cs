@@ -27,12 +27,18 @@ public class MoneyTextNumber : MonoBehaviour
         if (myNumber != null)
         {
 
-            // These handlers are subscribed here and never removed.
+            // These handlers are subscribed here and removed in OnDestroy.
             Mine.OnZenChange += OnZenChange;
             Mine.OnGoldChange += OnGoldChange;
             OnZenChange();
             OnGoldChange();
         }
+    }
+
+    void OnDestroy()
+    {
+        Mine.OnZenChange -= OnZenChange;
+        Mine.OnGoldChange -= OnGoldChange;
     }
 
     void OnEnable()

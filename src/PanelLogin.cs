@@ -334,7 +334,7 @@ public class PanelLogin : MonoBehaviour
             this.inputUsername.value = PlayerPrefs.HasKey ("Username") && lastLoginType == LoginType.NORMAL ? PlayerPrefs.GetString (
                 "Username") : string.Empty;
             this.inputPassword.value = PlayerPrefs.HasKey ("Password") && lastLoginType == LoginType.NORMAL ? PlayerPrefs.GetString (
-                "Password") : "Mật khẩu";
+                "Password") : string.Empty;
         }
         var arr = Enum.GetValues (typeof(NetworkManager.SERVER_ADDRESS));
         popup.Clear ();

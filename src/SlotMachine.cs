@@ -740,13 +740,11 @@ public class SlotMachine : MonoBehaviour, IGame
             WinQuyThuong = (long)operationResponse.Parameters[(byte)25];
         }
 
-        // The server echoes the bet index and line count back in keys 15 and 16, and those replace
-        // the local choice so the next request and the total shown match what the server used.
-        betIndex = number_chooseScatter;
-        lanes = number_chooseBonus;
+        // The server echoes the chosen scatter and bonus counts back in keys 15 and 16; the bet
+        // index and line count stay the player's own.
+        num_scacctter = number_chooseScatter;
+        num_bonnus = number_chooseBonus;
         lanesLabel.GetComponent<UIInput>().value = Localization.Get("line_") + lanes.ToString();
-        // Must run after betIndex and lanes are replaced so totalBet, which checkCanRoll compares
-        // against the balance, reflects the server's values.
         UpdateTotalBet();
         if (freeRoll > 0)
         {
@@ -777,6 +775,9 @@ public class SlotMachine : MonoBehaviour, IGame
 
     protected virtual void ErrorResponseHandler(OperationResponse operationResponse)
     {
+        // A refused spin ends it: the spin button and bet controls come back.
+        if (locked)
+            reset();
         locked = false;
         string message = (string)operationResponse[(byte)1];
         PopupToast.Show(message);

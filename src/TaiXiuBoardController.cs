@@ -492,8 +492,11 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
                 MiniGameManager.Instance.ShowGameBoard((GameCode)this.Code);
                 OnUpdateBoard(operationResponse);
                 PopupLoading.Hide();
+                // Then asks for the round history (449, answered by 406).
                 MiniGameManager.SendMessage(new System.Collections.Generic.Dictionary<byte, object>()
                 {
+                    { (byte)102, Code },
+                    { (byte)103, 449 }
                 });
                 break;
             case 401:

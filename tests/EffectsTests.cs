@@ -126,6 +126,7 @@ public class EffectsTests
 
 		CCreateBoardSlider bets = Engine.Create<CCreateBoardSlider>("Bets");
 		bets.show(new List<int> { 100, 500, 5000 }, v => accepted = v);
+		Assert.Equal("100 ", bets.lblValue.text);
 		bets.Slider.value = 1f;
 		bets.onSliderChange();
 		Assert.Equal("5,000 ", bets.lblValue.text);

@@ -84,6 +84,8 @@ public class FormattingTests
 		ConfigData data = new ConfigData();
 		data.GameTableConfigs["BA_CAY"] = new Dictionary<string, List<int>> { { "BINH_DAN", new List<int> { 1, 2 } } };
 		Assert.Equal(new[] { 1, 2 }, data.getIdsValue(GameCode.BA_CAY, RoomType.BINH_DAN));
-		Assert.Throws<KeyNotFoundException>(() => data.getIdsValue(GameCode.PHOM, RoomType.BINH_DAN));
+		Assert.Empty(data.getIdsValue(GameCode.PHOM, RoomType.BINH_DAN));
+		data.GameTableConfigs["PHOM"] = new Dictionary<string, List<int>>();
+		Assert.Empty(data.getIdsValue(GameCode.PHOM, RoomType.BINH_DAN));
 	}
 }

@@ -136,6 +136,14 @@ public class LoginTests
 		Assert.Empty(GameScene.Server.Received);
 		Assert.False(PhotonNetwork.connected);
 
+		// Logged out after a quick login: a typed name alone goes with no password.
+		GameScene.Start(() => { PlayerPrefs.SetString("LastLogin", "QUICK"); GameController.IsLogout = true; });
+		Engine.Run(0.1f);
+		Panel.inputUsername.value = "bob";
+		Panel.onLoginClick();
+		Engine.Run(0.3f);
+		Assert.Equal(new object[] { "bob", "" }, new[] { LastSent()[2], LastSent()[5] });
+
 		GameScene.Start();
 		Engine.Run(0.5f);
 		Assert.Empty(GameScene.Server.Received);

@@ -32,13 +32,14 @@ public class SlotMachineTests
 		Play.Answer(Play.MiniReply(SLOT, 301, 1, TypeMoney.Gold, 2, false, 3, 7L, 4, freeRoll, 5, 9000L, 6, 5000L, 7, 2000L, 8, gold, 24, 1, 25, 10));
 	}
 
-	// A roll reply in Gold: reel i shows i, i+1, i+2; each winning line pays symbol 3 on 5 reels.
+	// A roll reply in Gold: reel i shows i, i+1, i+2; each winning line pays symbol 3 on 5 reels;
+	// the chosen scatter and bonus counts come back in keys 15 and 16.
 	static OperationResponse RollReply(long win = 0, int free = 0, int[] bingo = null, bool bonus = false, bool endFree = false, long jackpotWon = 0)
 	{
 		int[][] reels = Enumerable.Range(0, 5).Select(i => new[] { i, i + 1, i + 2 }).ToArray();
 		bingo = bingo ?? new int[0];
 		OperationResponse reply = Play.MiniReply(SLOT, 1, 1, reels, 2, win, 3, free, 4, TypeMoney.Gold, 5, 8L, 6, bingo, 7, bingo.Select(b => 3).ToArray(),
-			8, bingo.Select(b => 5).ToArray(), 9, 5000L, 10, 9000L, 11, 2000L, 12, 99000L, 13, 2000L, 14, 99000L + win, 15, 0, 16, 10,
+			8, bingo.Select(b => 5).ToArray(), 9, 5000L, 10, 9000L, 11, 2000L, 12, 99000L, 13, 2000L, 14, 99000L + win, 15, Slot.num_scacctter, 16, Slot.num_bonnus,
 			17, bonus, 18, 3, 19, 0L, 20, 0L, 21, 700L, 22, endFree);
 		if (jackpotWon > 0)
 			reply.Parameters[25] = jackpotWon;
@@ -138,6 +139,7 @@ public class SlotMachineTests
 		for (int reel = 0; reel < 5; reel++)
 			Assert.Equal(new[] { reel, reel + 1, reel + 2 }, Slot.listLine[reel]._items.Skip(2).Take(3).Select(t => t.type));
 		Assert.Equal("Thắng: 2,500", Slot.winLabel.text);
+		Assert.Equal("Tổng cược: 1,000", Slot.betLabel.text);
 		Assert.Equal("+2,500 ", PlusText);
 		Assert.Equal(101500, Mine.Gold);
 		// Line 5 takes rows 2, 1, 0, 0, 0: tiles 4, 3, 2, 2, 2.
@@ -271,6 +273,9 @@ public class SlotMachineTests
 		Slot.Roll();
 		Play.Answer(Play.MiniReply(SLOT, 0, 1, "Lỗi máy chủ"));
 		Assert.Equal("Lỗi máy chủ", Toast);
+		Assert.False(Slot.isRolling);
+		Slot.Roll();
+		Assert.Equal(2, Rolls);
 		Play.Answer(Play.MiniReply(SLOT, 601));
 		Assert.False(Slot.isRolling);
 		Slot.Roll();

@@ -49,6 +49,7 @@ public class TaiXiuTests
 		Assert.True(TaiXiuBoardController.Instance.gameObject.activeSelf);
 		Assert.Equal(Vector3.zero, TaiXiuBoardController.Instance.transform.localPosition);
 		Assert.Equal(Localization.Get("phien_") + "7", TaiXiuManager.Instance.txPhien.text);
+		Assert.Equal(new object[] { 10, 449 }, new[] { Last[102], Last[103] });
 	}
 
 	[Fact]
