@@ -41,7 +41,7 @@ public class PanelListGame : MonoBehaviour
 
             Vector3 pos = new Vector3(START_POSITION.x + OFFSET.x * xIndex, START_POSITION.y + OFFSET.y * yIndex, 0);
             CGame cgame = GameController.ListGames[i];
-            GameObject item = Utils.createGO(ResourceControllers.prefabGameItem, ListGameArea, new Vector3(1f, 1f, 1f), pos);
+            GameObject item = Utils.createGO(ResourceControllers.prefabGameItem, ListGameArea, Vector3.one, pos);
             GameItem gameItem = item.GetComponent<GameItem>();
             GameCode game_id = cgame.Id;
 
@@ -70,7 +70,7 @@ public class PanelListGame : MonoBehaviour
             int xIndex = (int)(i / 2);
 
             Vector3 pos = new Vector3(START_POSITION.x + OFFSET.x * xIndex, START_POSITION.y + OFFSET.y * yIndex, 0);
-            GameObject gameitem = Utils.createGO(ResourceControllers.prefabGameItem, ListGameArea, new Vector3(1f, 1f, 1f), pos);
+            GameObject gameitem = Utils.createGO(ResourceControllers.prefabGameItem, ListGameArea, Vector3.one, pos);
             GameItem gameItem = gameitem.GetComponent<GameItem>();
             GameCode game_id = (GameCode)item.Key;
 

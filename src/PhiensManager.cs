@@ -32,7 +32,7 @@ public class PhiensManager : MonoBehaviour {
             if (i >= listResultPhien.Count)
             {
                 // The grid grows only when the data holds more rounds than the pool.
-                GameObject ob = Utils.createGO(Item,Grid.gameObject, new Vector3(0,0,0), new Vector3(0,0,0));
+                GameObject ob = Utils.createGO(Item,Grid.gameObject, Vector3.zero, Vector3.zero);
                 listResultPhien.Add(ob.GetComponent<itemResultPhien>());
             }
             object[] hisData = (object[])listObj[i];

@@ -1318,7 +1318,7 @@ public class SlotMachine : MonoBehaviour, IGame
         
         // All five reels are read to collect positions, while only the first matchCount tiles on
         // the payline are marked.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < totalCol; i++)
         {
             int lineTile = PayData.line[line, i];
             // baseY offsets the row because each reel holds totalRow tiles and only a window of

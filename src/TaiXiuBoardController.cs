@@ -165,7 +165,7 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
     void Awake()
     {
         Instance = this;
-        Code = 10;
+        Code = (int)GameCode.TAI_XIU;
     }
 
     /// <summary>

@@ -80,7 +80,7 @@ public class UpDownRanking : MonoBehaviour
 			{
 				// The Zen tab asks for money type 2 and the Gold tab asks for 1.
 				UpDownNetwork.SendResquest(new RequestBase {
-					Data = { ["codeRun"] = "getRanking", ["moneyType"] = new JSONData(2) }
+					Data = { ["codeRun"] = "getRanking", ["moneyType"] = new JSONData((int)TypeMoney.Zen) }
 				});
 				PopupLoading.Show(false);
 				// The cache is set to an empty array before the reply arrives, so clicking the tab
@@ -100,7 +100,7 @@ public class UpDownRanking : MonoBehaviour
 			{
 				UpDownNetwork.SendResquest(new RequestBase
 				{
-					Data = { ["codeRun"] = "getRanking", ["moneyType"] = new JSONData(1) }
+					Data = { ["codeRun"] = "getRanking", ["moneyType"] = new JSONData((int)TypeMoney.Gold) }
 				});
 				PopupLoading.Show(false);
 				topGoldCache = new JSONArray(); // empty list recevie Top response, prevent retries
