@@ -14,8 +14,7 @@ public class AppUtils : MonoBehaviour
 
 		string amount_hidden = number.Substring (number.Length - 2, 2);
 		string str_star = new string ('*', number.Length - 2);
-		string num_cap = string.Format ("{0}{1}", str_star, amount_hidden);
-		return num_cap;
+		return string.Format ("{0}{1}", str_star, amount_hidden);
 	}
 
 	public static string formatUsername(string displayName)

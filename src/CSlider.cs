@@ -36,7 +36,7 @@ public class CSlider : MonoBehaviour
         // Guards against dividing by zero when the range is a single value.
         if (Max != Min)
         {
-            Slider.value = ((float)(Value - Min) / (float)(Max - Min));
+            Slider.value = (float)(Value - Min) / (Max - Min);
         } else {
 			Slider.value = 1f;
 		}

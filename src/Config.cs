@@ -29,8 +29,7 @@ public class Config : MonoBehaviour
 	}
 	public static string GetText(string sTag)
 	{
-		string res = Localization.Get(sTag);       
-        return res;
+		return Localization.Get(sTag);
 	}
 
     /// <summary>

@@ -111,7 +111,7 @@ public class HistoryPlayerTX : MonoBehaviour {
     /// </summary>
     void CreateItemHistory()
     {
-        GameObject go = GameObject.Instantiate(itemHistory) as GameObject;
+        GameObject go = Instantiate(itemHistory);
         go.transform.parent = itemsGrid.transform;
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;

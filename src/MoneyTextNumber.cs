@@ -21,7 +21,7 @@ public class MoneyTextNumber : MonoBehaviour
         // In a board, the current bet money type overrides the isZen value set in the inspector.
         if (InBoard && GameController.TypeMoneyBet != TypeMoney.None)
         {
-            this.isZen = GameController.TypeMoneyBet == TypeMoney.Zen ? true : false;
+            this.isZen = GameController.TypeMoneyBet == TypeMoney.Zen;
         }
 
         if (myNumber != null)

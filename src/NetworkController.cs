@@ -30,7 +30,6 @@ public class NetworkController : MonoBehaviour {
 
     public void Reconnect()
     {
-        PanelLogin loginPanel = GameController.Instance.PanelLogin;
         // Each retry waits 2 seconds, and up to MAX_RECONNECT retries are allowed. After that the
         // player chooses between reloading the scene and quitting.
         if (CountReconnect < MAX_RECONNECT)

@@ -18,8 +18,7 @@ public class NotificationContent : MonoBehaviour {
     {
         // Starts at x = 660. A run covers 1320 units plus the label width, from +660 until the
         // text has fully passed -660.
-        Vector3 vec = new Vector3(660, 0, 0);
-        startPos = transform.localPosition = vec;
+        startPos = transform.localPosition = new Vector3(660, 0, 0);
 
         contentText = GetComponent<UILabel>();
     }

@@ -116,7 +116,7 @@ public class PanelBoardControl : MonoBehaviour {
 	public void ChangeSortMinBet() {
 		PopupLoading.Show(true);
 
-		var minBet = PopupListBet.value.Equals(ALL) ? -1 : int.Parse(System.Text.RegularExpressions.Regex.Replace(PopupListBet.value.ToString(), @"\,", string.Empty));
+		var minBet = PopupListBet.value.Equals(ALL) ? -1 : int.Parse(System.Text.RegularExpressions.Regex.Replace(PopupListBet.value, @"\,", string.Empty));
 		MessageSender.MBoardListRequest(GameController.CurrentGameId, GameController.CurrentRoomId, GameController.TypeMoneyBet, string.Empty, minBet);
 	}
 
@@ -164,6 +164,6 @@ public class PanelBoardControl : MonoBehaviour {
 				break;
 			}
 		}
-		return (num_player < minimum) ? false : true;
+		return num_player >= minimum;
 	}
 }

@@ -37,7 +37,7 @@ public class PanelListGame : MonoBehaviour
         }
         for (int i = 0; i < GameController.ListGames.Count; i++) {
             int yIndex = (i % 2);
-            int xIndex = (int)(i / 2);
+            int xIndex = i / 2;
 
             Vector3 pos = new Vector3(START_POSITION.x + OFFSET.x * xIndex, START_POSITION.y + OFFSET.y * yIndex, 0);
             CGame cgame = GameController.ListGames[i];
@@ -67,7 +67,7 @@ public class PanelListGame : MonoBehaviour
         int i = 0;
         foreach (KeyValuePair<int, IGame> item in MiniGameManager.Instance.Games) {
             int yIndex = (i % 2);
-            int xIndex = (int)(i / 2);
+            int xIndex = i / 2;
 
             Vector3 pos = new Vector3(START_POSITION.x + OFFSET.x * xIndex, START_POSITION.y + OFFSET.y * yIndex, 0);
             GameObject gameitem = Utils.createGO(ResourceControllers.prefabGameItem, ListGameArea, Vector3.one, pos);

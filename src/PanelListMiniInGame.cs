@@ -35,7 +35,7 @@ public class PanelListMiniInGame : MonoBehaviour
         foreach (KeyValuePair<int, IGame> item in MiniGameManager.Instance.Games)
         {
             int yIndex = (i % 2);
-            int xIndex = (int)(i / 2);
+            int xIndex = i / 2;
 
             Vector3 pos = new Vector3(START_POSITION.x + OFFSET.x * xIndex, START_POSITION.y + OFFSET.y * yIndex, 0);
             GameObject gameitem = Utils.createGO(ResourceControllers.prefabGMiniInBoard, ListGameArea.gameObject, Vector3.zero, pos);

@@ -191,7 +191,7 @@ public class PanelLogin : MonoBehaviour
                     GameController.Instance.Version,
                     GameController.getDeviceOs(),
                     SystemInfo.deviceUniqueIdentifier,
-                    SystemInfo.deviceModel.ToString(),
+                    SystemInfo.deviceModel,
                     ApplicationConfig.CP_ID);
             }
 
@@ -210,7 +210,7 @@ public class PanelLogin : MonoBehaviour
                 GameController.Instance.Version,
                 GameController.getDeviceOs(),
                 SystemInfo.deviceUniqueIdentifier,
-                SystemInfo.deviceModel.ToString(),
+                SystemInfo.deviceModel,
                 ApplicationConfig.CP_ID);
         }
     }
@@ -283,7 +283,7 @@ public class PanelLogin : MonoBehaviour
             LastRefresh = result.AccessToken.LastRefresh
         };
         MessageSender.MLogin(LoginType.FACEBOOK, JsonMapper.ToJson(fbAccessToken), string.Empty, FB.AppId, string.Empty, GameController.Instance.Version,
-            GameController.getDeviceOs(), SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceModel.ToString(), ApplicationConfig.CP_ID);
+            GameController.getDeviceOs(), SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceModel, ApplicationConfig.CP_ID);
     }
 
     /// <summary>
@@ -305,7 +305,7 @@ public class PanelLogin : MonoBehaviour
                 GameController.Instance.Version,
                 GameController.getDeviceOs(),
                 SystemInfo.deviceUniqueIdentifier,
-                SystemInfo.deviceModel.ToString(),
+                SystemInfo.deviceModel,
                 ApplicationConfig.CP_ID);
             });
         }
@@ -315,7 +315,7 @@ public class PanelLogin : MonoBehaviour
                 GameController.Instance.Version,
                 GameController.getDeviceOs(),
                 SystemInfo.deviceUniqueIdentifier,
-                SystemInfo.deviceModel.ToString(),
+                SystemInfo.deviceModel,
                 ApplicationConfig.CP_ID);
         }
     }
@@ -336,7 +336,6 @@ public class PanelLogin : MonoBehaviour
             this.inputPassword.value = PlayerPrefs.HasKey ("Password") && lastLoginType == LoginType.NORMAL ? PlayerPrefs.GetString (
                 "Password") : string.Empty;
         }
-        var arr = Enum.GetValues (typeof(NetworkManager.SERVER_ADDRESS));
         popup.Clear ();
     }
     public void onInvisible () {

@@ -99,7 +99,7 @@ public class PopupSetCard : MonoBehaviour {
 		    return;
 
 		string i_suit = string.Empty;
-		switch ((CardSuit)suit)
+		switch (suit)
 		{
 			case CardSuit.SPADE:
 				i_suit = "Bich";

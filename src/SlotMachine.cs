@@ -398,7 +398,7 @@ public class SlotMachine : MonoBehaviour, IGame
     public void reset()
     {
         isAuto = false;
-        btSpin.enabled = true; ;
+        btSpin.enabled = true;
         countAuto = 0;
         selectAuto = false;
         btSpin.GetComponent<UILabel>().text = Localization.Get("spin");
@@ -917,8 +917,7 @@ public class SlotMachine : MonoBehaviour, IGame
 
     public void PlusLanes()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         lanes++;
 
@@ -934,8 +933,7 @@ public class SlotMachine : MonoBehaviour, IGame
     public void MinusLanes()
     {
 
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         lanes--;
         // Going below 5 wraps to 50.
@@ -951,8 +949,7 @@ public class SlotMachine : MonoBehaviour, IGame
 
     public void Auto25()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         maxAuto = 25;
         countAuto = 0;
@@ -961,8 +958,7 @@ public class SlotMachine : MonoBehaviour, IGame
 
     public void Auto50()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         maxAuto = 50;
         countAuto = 0;
@@ -971,8 +967,7 @@ public class SlotMachine : MonoBehaviour, IGame
 
     public void Auto100()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         countAuto = 0;
         maxAuto = 100;
@@ -981,8 +976,7 @@ public class SlotMachine : MonoBehaviour, IGame
 
     public void Auto200()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         countAuto = 0;
         maxAuto = 200;
@@ -990,8 +984,7 @@ public class SlotMachine : MonoBehaviour, IGame
     }
     public void AutoBonus()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         countAuto = 0;
         maxAuto = -1;
@@ -1018,8 +1011,7 @@ public class SlotMachine : MonoBehaviour, IGame
     }
     public void PlusBetLine()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
 
         // Wraps from the highest bet back to the lowest.
@@ -1030,8 +1022,7 @@ public class SlotMachine : MonoBehaviour, IGame
     public void MinusBetLine()
     {
 
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         if (betIndex > 0)
         {
@@ -1047,8 +1038,7 @@ public class SlotMachine : MonoBehaviour, IGame
     }
     public void MaxBet()
     {
-        bool ret = checkAutoAndRolling();
-        if (ret)
+        if (checkAutoAndRolling())
             return;
         betIndex = PayData.betting.Length - 1;
         lanes = 50;
