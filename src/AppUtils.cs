@@ -12,9 +12,9 @@ public class AppUtils : MonoBehaviour
 		if (number.Length < 3)
 			return number;
 
-		string amount_hidden = number.Substring (number.Length - 2, 2);
+		string visible_digits = number.Substring (number.Length - 2, 2);
 		string str_star = new string ('*', number.Length - 2);
-		return string.Format ("{0}{1}", str_star, amount_hidden);
+		return string.Format ("{0}{1}", str_star, visible_digits);
 	}
 
 	public static string formatUsername(string displayName)

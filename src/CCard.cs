@@ -44,20 +44,20 @@ public class CCard
                 // Nine ranks per suit; for example 12 gives rank index 2 and suit group 1, which
                 // is CLUB.
                 Rank = (CardRank)((value-1) % 9);
-                int a = (value - 1) / 9;
-                if (a == 0)
+                int suitGroup = (value - 1) / 9;
+                if (suitGroup == 0)
                 {
                     Suit = CardSuit.SPADE;
                 }
-                else if (a == 1)
+                else if (suitGroup == 1)
                 {
                     Suit = CardSuit.CLUB;
                 }
-                else if (a == 2)
+                else if (suitGroup == 2)
                 {
                     Suit = CardSuit.HEART;
                 }
-                else if (a == 3)
+                else if (suitGroup == 3)
                 {
                     Suit =CardSuit.DIAMOND;
                 }
@@ -70,20 +70,20 @@ public class CCard
             Rank = (CardRank)(((value / 4) + 2) % 13);
             // Suit order here is SPADE, CLUB, DIAMOND, HEART, unlike BA_CAY, where HEART comes
             // before DIAMOND.
-            int b = (value % 4);
-            if (b == 0)
+            int suitIndex = value % 4;
+            if (suitIndex == 0)
             {
                 Suit = CardSuit.SPADE;
             }
-            else if (b == 1)
+            else if (suitIndex == 1)
             {
                 Suit = CardSuit.CLUB;
             }
-            else if (b == 2)
+            else if (suitIndex == 2)
             {
                 Suit = CardSuit.DIAMOND;
             }
-            else if (b == 3)
+            else if (suitIndex == 3)
             {
                 Suit = CardSuit.HEART;
             }
@@ -91,20 +91,20 @@ public class CCard
         else if (game_id == GameCode.SAM)
         {
             Rank = (CardRank)(((value / 4) + 2) % 13);
-            int b = (value % 4);
-            if (b == 0)
+            int suitIndex = value % 4;
+            if (suitIndex == 0)
             {
                 Suit = CardSuit.SPADE;
             }
-            else if (b == 1)
+            else if (suitIndex == 1)
             {
                 Suit = CardSuit.CLUB;
             }
-            else if (b == 2)
+            else if (suitIndex == 2)
             {
                 Suit = CardSuit.DIAMOND;
             }
-            else if (b == 3)
+            else if (suitIndex == 3)
             {
                 Suit = CardSuit.HEART;
             }
@@ -114,20 +114,20 @@ public class CCard
             // PHOM has no shift, so value 0 gives rank index 0.
             Rank = (CardRank)((value / 4) % 13);
 
-            int b = (value % 4);
-            if (b == 0)
+            int suitIndex = value % 4;
+            if (suitIndex == 0)
             {
                 Suit = CardSuit.SPADE;
             }
-            else if (b == 1)
+            else if (suitIndex == 1)
             {
                 Suit = CardSuit.CLUB;
             }
-            else if (b == 2)
+            else if (suitIndex == 2)
             {
                 Suit = CardSuit.DIAMOND;
             }
-            else if (b == 3)
+            else if (suitIndex == 3)
             {
                 Suit = CardSuit.HEART;
             }
@@ -138,21 +138,21 @@ public class CCard
             // POKER shifts by one; for example value 48 gives (12 + 1) % 13 = 0.
             Rank = (CardRank)(((value / 4) + 1) % 13);
 
-            int b = (value % 4);
+            int suitIndex = value % 4;
 
-            if (b == 0)
+            if (suitIndex == 0)
             {
                 Suit = CardSuit.SPADE;
             }
-            else if (b == 1)
+            else if (suitIndex == 1)
             {
                 Suit = CardSuit.CLUB;
             }
-            else if (b == 2)
+            else if (suitIndex == 2)
             {
                 Suit = CardSuit.DIAMOND;
             }
-            else if (b == 3)
+            else if (suitIndex == 3)
             {
                 Suit = CardSuit.HEART;
             }

@@ -41,9 +41,9 @@ public class PanelListBoard : MonoBehaviour
                 itemBoard.SetActive(true);
                 item = itemBoard.GetComponent<BoardItem>();
             }
-            long boadId = listBoards[i].Id;
+            long boardId = listBoards[i].Id;
             item.init(listBoards[i], delegate () {
-                this.onBoardItemClick(boadId);
+                this.onBoardItemClick(boardId);
             });
         }
         for (int i = listBoards.Count; i < this.listBoardGrid.transform.childCount; i++) {
@@ -89,8 +89,8 @@ public class PanelListBoard : MonoBehaviour
     {
         this.listBoardGrid.Reposition();
         this.scrollView.ResetPosition();
-        Vector3 offsetBracking = this.scrollView.panel.clipOffset;
-        this.scrollView.transform.localPosition = this.scrollView.transform.localPosition + offsetBracking;
+        Vector3 clipOffset = this.scrollView.panel.clipOffset;
+        this.scrollView.transform.localPosition = this.scrollView.transform.localPosition + clipOffset;
         this.scrollView.panel.clipOffset = Vector2.zero;
     }
 }

@@ -98,24 +98,24 @@ public class PopupSetCard : MonoBehaviour {
 		if (comp_item == null)
 		    return;
 
-		string i_suit = string.Empty;
+		string suit_name = string.Empty;
 		switch (suit)
 		{
 			case CardSuit.SPADE:
-				i_suit = "Bich";
+				suit_name = "Bich";
 				break;
 			case CardSuit.CLUB:
-				i_suit = "Chuon";
+				suit_name = "Chuon";
 				break;
 			case CardSuit.DIAMOND:
-				i_suit = "Ro";
+				suit_name = "Ro";
 				break;
 			case CardSuit.HEART:
-				i_suit = "Co";
+				suit_name = "Co";
 				break;
 		}
 
-		comp_item.addCardName (string.Format ("{0}{1}", (int)rank, i_suit), is_created);
+		comp_item.addCardName (string.Format ("{0}{1}", (int)rank, suit_name), is_created);
 	}
 
 
@@ -216,9 +216,9 @@ public class PopupSetCard : MonoBehaviour {
 
 			// Whether the user already has an entry decides whether both the data entry and the
 			// row are created or only appended to.
-			DetailCard exit_user = ListDetail.FirstOrDefault (x => x.UserName.Equals (user_name));
-			SaveChooseCard (user_name, data, exit_user == null);
-			showListChoose (user_name, card_name, card_suit, exit_user == null);
+			DetailCard existing_user = ListDetail.FirstOrDefault (x => x.UserName.Equals (user_name));
+			SaveChooseCard (user_name, data, existing_user == null);
+			showListChoose (user_name, card_name, card_suit, existing_user == null);
 			ScheduleAddedCard.Add (user_name);
 		}
 	}

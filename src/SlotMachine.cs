@@ -303,9 +303,9 @@ public class SlotMachine : MonoBehaviour, IGame
                 Debug.Log("SlotMachineTag.ChangeTypeMoney");
                 typeMoneyRoll = (TypeMoney)operationResponse[(byte)2];
                 long moneyPlayer = (long)operationResponse[(byte)3];
-                long typeMoney = (long)operationResponse[(byte)1];
+                long quyThuongServer = (long)operationResponse[(byte)1];
                 moneySlotMachine = moneyPlayer;
-                txQuyThuong.text = AppUtils.FormatMoney(typeMoney);
+                txQuyThuong.text = AppUtils.FormatMoney(quyThuongServer);
 
                 // Any type other than Zen is shown with the gold icon and writes to the gold
                 // balance.

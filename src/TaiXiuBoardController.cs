@@ -415,7 +415,7 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
         UnityEngine.Debug.Log("M_BET_TAI_XIU");
         // Key 102 carries the game code and key 103 the sub-operation; 445 is the bet request, and
         // its reply arrives as 402.
-        MiniGameManager.SendMessage(new System.Collections.Generic.Dictionary<byte, object>()
+        MiniGameManager.SendMessage(new Dictionary<byte, object>()
         {
                 { (byte)1, type },
                 { (byte)2, valueBet },
@@ -464,14 +464,13 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
     {
         if (index < 0)
             return;
-        object[] array = money == TypeMoney.Gold ? goldHistorys : zenHistorys;
+        object[] history = money == TypeMoney.Gold ? goldHistorys : zenHistorys;
 
-        if (array == null || (array != null && (array.Length <= index)))
+        if (history == null || history.Length <= index)
             return;
 
         TaiXiuManager.Instance.chiTietPhien.Show(true);
-        object[] tmpPhienDt = (object[])array[index];
-        TaiXiuManager.Instance.chiTietPhien.ShowData(tmpPhienDt, index);
+        TaiXiuManager.Instance.chiTietPhien.ShowData((object[])history[index], index);
 
     }
     public void ShowPhienHistoryByPhienId(TypeMoney money,long phienId)
@@ -493,7 +492,7 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
                 OnUpdateBoard(operationResponse);
                 PopupLoading.Hide();
                 // Then asks for the round history (449, answered by 406).
-                MiniGameManager.SendMessage(new System.Collections.Generic.Dictionary<byte, object>()
+                MiniGameManager.SendMessage(new Dictionary<byte, object>()
                 {
                     { (byte)102, Code },
                     { (byte)103, 449 }
@@ -507,7 +506,7 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
                 OnBetSucces(operationResponse);
                 // After a bet the cached player history is out of date, so the next request
                 // fetches it again.
-                isCanGetPlayerHistory = false;
+                isPlayerHistoryRequested = false;
                 PopupLoading.Hide();
                 break;
             case 403:
@@ -538,8 +537,8 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
                 break;
             case 404:
                 long winValue = (long)operationResponse[(byte)1];
-                TypeMoney typeMoney2 = (TypeMoney)operationResponse[(byte)2];
-                if (typeMoney2 == curentTypeMoney)
+                TypeMoney winTypeMoney = (TypeMoney)operationResponse[(byte)2];
+                if (winTypeMoney == curentTypeMoney)
                 {
                     TaiXiuManager.Instance.ShowTextPlusMoney("+" + AppUtils.FormatMoney(winValue));
                 }
@@ -562,7 +561,7 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
          
         if (!this.gameObject.activeSelf)
             return;
-        MiniGameManager.SendMessage(new System.Collections.Generic.Dictionary<byte, object>()
+        MiniGameManager.SendMessage(new Dictionary<byte, object>()
                 {
                    
                     { (byte)102, Code},
@@ -630,22 +629,22 @@ public class TaiXiuBoardController : UnityEngine.MonoBehaviour, IGame
     /// <summary>
     /// True once a request is sent, so later opens reuse the cache until a new bet resets it.
     /// </summary>
-    bool isCanGetPlayerHistory = false;
+    bool isPlayerHistoryRequested = false;
     public void GetPlayerHistory()
     {
-        if (isCanGetPlayerHistory == true)
+        if (isPlayerHistoryRequested == true)
         {
             ShowPlayerHistory(curentTypeMoney);
         }
         else
         {
-            MiniGameManager.SendMessage(new System.Collections.Generic.Dictionary<byte, object>()
+            MiniGameManager.SendMessage(new Dictionary<byte, object>()
             {
                 { (byte)102, Instance.Code},
                 { (byte)103, 448 },
 
             });
-            isCanGetPlayerHistory = true;
+            isPlayerHistoryRequested = true;
             PopupLoading.Show(true);
         }
     }
