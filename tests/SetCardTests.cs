@@ -4,7 +4,7 @@ using Xunit;
 
 public class SetCardTests
 {
-	// The panel opened over a board of the given game, as issue 4's join reply leaves it.
+	// The panel opened over a board of the given game, as a board's join reply leaves it.
 	static PopupSetCard Open(GameCode game, params string[] players)
 	{
 		Play.LogIn();
