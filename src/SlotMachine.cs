@@ -526,16 +526,16 @@ public class SlotMachine : MonoBehaviour, IGame
             typeMoneyRoll = typeMoneyServer;
             objMiniSlotMachine.SetActive(false);
             freeRoll = (int)operationResponse[(byte)4];
-            int betInServerB = (int)operationResponse.Parameters[(byte)24];//bet
-            int lanesServerB = (int)operationResponse.Parameters[(byte)25];//dong
-            lanes = lanesServerB;
+            int betInServer = (int)operationResponse.Parameters[(byte)24];//bet
+            int lanesServer = (int)operationResponse.Parameters[(byte)25];//dong
+            lanes = lanesServer;
             lanesLabel.GetComponent<UIInput>().value = Localization.Get("line_") + lanes.ToString();
 
             // The server's bet index is applied only while free spins remain, because those spins
             // must use the bet that earned them, and bet controls stay locked.
             if (freeRoll > 0)
             {
-                betIndex = betInServerB;
+                betIndex = betInServer;
                 setStatusBtUnder(false);
             }
 
